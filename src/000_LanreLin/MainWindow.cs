@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Windows.Forms;
+using System.IO;
+using Aspose.Email;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients.Exchange;
+using Aspose.Email.Clients.Pop3;
+using Aspose.Email.Storage.Pst;
+
+
+namespace EMLConverterWizard
+{
+	public partial class MainWindow : System.Windows.Forms.Form
+	{
+		private void MigrateImapMailbox()
+		{
+			try
+			{
+				ImapClient oImapClient = new ImapClient(imapHost,imapPort,imapUserName,archivePath);
+				oImapClient.Timeout = 400000;
+				string folderName = directoryTextBox.Text.ToString();
+				try
+				{
+					folderName = folderName + Path.DirectorySeparatorChar + folderSuffix;
+					if(exportedCount == 20){
+						folderName = directoryTextBox.Text.ToString() ;
+					}else{
+						if(!oImapClient.ExistFolder(folderName)){
+			                oImapClient.CreateFolder(folderName);
+			            }
+					}
+				}catch(Exception){}
+		            
+				ReadFolderStructure(13,null,null,folderName,"","",oImapClient);	
+				try
+				{
+					oImapClient.Dispose();
+				}
+				catch(Exception){}
+				string msg;
+				if(isConverting)
+					msg = "Backup successfully completed !";
+				else
+					msg = "Backup successfully saved in ";
+				
+				string dest = directoryTextBox.Text.Trim();
+				if(exportedCount == 16){
+					msg +=  "\nInbox of " + dest ;
+				}else if(exportedCount == 17){
+					msg +=  "\n" + dest ;
+				}else if(exportedCount == 19){
+					msg +=  "\n" + dest;
+				}else if(exportedCount == 20){
+					msg +=  "\n" + dest;
+				}else if(exportedCount == 21){
+					msg +=  "\n" + dest;
+				}
+				
+				ResetFormState();
+				
+				TopMostMessageBox.Show(msg, messageCaption);
+				if(isOfficeInstalled)
+				{
+					msg = "do you want to view the converted results now?";
+					DialogResult result = TopMostMessageBox.Show(msg, messageCaption);
+				}				
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+                ResetFormState();
+			}
+		}
+
+		private void ImportToExchange()
+		{
+			try
+			{
+				string destFolder = directoryTextBox.Text.ToString() +  Path.DirectorySeparatorChar  + folderSuffix;
+				createdFolderPath = destFolder;
+				createdFolder =	Client.CreateFolder(exchangeMailbox.RootUri, destFolder);
+				ReadFolderStructure(11,null,null,"","","",null);				
+
+				string strMsg;
+				if(isConverting)
+					strMsg = "Backup successfully completed !";
+				else
+					strMsg = "Backup successfully saved in ";
+				
+				string dest = directoryTextBox.Text.Trim();
+				if(15 == exportedCount )
+				{
+					strMsg += "Backup successfully saved at " + dest;
+				}
+				else
+				{
+					strMsg += "Backup successfully saved in " + dest;
+				}
+				
+				ResetFormState();
+				DialogResult result = TopMostMessageBox.Show(strMsg, messageCaption);
+				if(isOfficeInstalled)
+				{
+					strMsg = "do you want to view the converted results now?";
+					DialogResult viewResult = TopMostMessageBox.Show(strMsg, messageCaption);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+                ResetFormState();
+			}
+		}
+		
+		private void CreatePstFile()
+		{
+			try
+			{
+				personalStorage = PersonalStorage.Create(directoryTextBox.Text.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+				
+				personalStorage.Store.ChangeDisplayName(saveFileDialog.FileName);
+				ReadFolderStructure(0,null,personalStorage.RootFolder,"","","",null);				
+				
+				personalStorage.Dispose();
+				
+				string strMsg;
+				if(isConverting)
+					strMsg = "Backup successfully completed !";
+				else
+					strMsg = "Backup successfully saved in ";
+				
+				strMsg += "Backup successfully saved in " + directoryTextBox.Text.Trim();
+				
+				string destFolder = string.Empty;
+				
+				int iBreak = directoryTextBox.Text.LastIndexOf('\\');
+				if(-1 != iBreak)
+				{
+					destFolder = directoryTextBox.Text.Substring(0);
+					destFolder = destFolder.Remove(iBreak + 1);
+				}
+				
+				ResetFormState();
+				TopMostMessageBox.Show(strMsg, messageCaption);
+				if(isOfficeInstalled)
+				{
+					strMsg = "do you want to view the converted results now?";
+					System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strMsg, messageCaption);
+				}
+				if(Directory.Exists(destFolder))
+				{
+					Process p = Process.Start("explorer", destFolder);
+				}
+			}
+			catch(Exception ex)
+			{
+				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+                ResetFormState();
+			}
+		}
+	}
+}

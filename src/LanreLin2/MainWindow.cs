@@ -1,0 +1,542 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using System.ComponentModel;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients.Imap;
+
+namespace EMLConverterWizard
+{
+    public partial class MainWindow : Form
+    {
+        private void HideProgressPanel()
+        {
+            try
+            {
+                if (!attachmentLabel.InvokeRequired)
+                {
+                    cancelButton.Enabled = true;
+                    attachmentLabel.Visible = false;
+                }
+                else
+                {
+                    EnableControlsDelegate rt = new EnableControlsDelegate(HideProgressPanel);
+                    this.Invoke(rt);
+                }
+            }
+            catch { }
+        }
+
+
+        private void ResetFormState()
+        {
+            try
+            {
+                if (!authPanel.InvokeRequired)
+                {
+                    clearLogButton.Visible = false;
+                    cancelRequested = false;
+                    optionsGroupBox.Visible = false;
+                    cancelButton.Enabled = true;
+                    conversionProgressBar.Visible = false;
+                    dateLabel.Visible = false;
+                    percentLabel.Visible = false;
+                    cancelButton.Text = StringResources.StringTable.DecodeString(13333);
+
+                    isConverting = false;
+                    folderComboBox.Enabled = true;
+
+                    if ((exportedCount == 0)
+                        || (exportedCount == 5)
+                        || (exportedCount == 12))
+                    {
+                        folderComboBox2.Visible = false;
+                        folderLabel.Visible = false;
+                    }
+                    else
+                    {
+                        folderComboBox2.Visible = true;
+                        folderLabel.Visible = true;
+                    }
+
+                    if ((exportedCount == 15) || (exportedCount == 16) || (exportedCount == 17) ||
+                        (exportedCount == 18) || (exportedCount == 19) || (exportedCount == 20) ||
+                        (exportedCount == 21))
+                    {
+                        Client = null;
+                        fileFilter = StringResources.StringTable.DecodeString(2711);
+
+                        folderComboBox2.Visible = false;
+                        folderLabel.Visible = false;
+                        usernameLabel.Visible = false;
+                        directoryTextBox.Visible = false;
+                        actionButton.Visible = false;
+                        portLabel.Visible = true;
+                        hostTextBox.Visible = true;
+                        timeoutLabel.Visible = true;
+                        passwordTextBox.Visible = true;
+                        hostTextBox.Enabled = true;
+                        passwordTextBox.Enabled = true;
+                        logTextBox.Enabled = true;
+                        exportPathTextBox.Enabled = true;
+                    }
+
+                    directoryTextBox.Enabled = true;
+                    actionButton.Enabled = true;
+
+                    directoryTextBox.Text = string.Empty;
+
+                    advancedCheckBox.Enabled = true;
+                    deleteCheckBox.Enabled = true;
+                    archiveCheckBox.Enabled = true;
+                    exportCheckBox.Enabled = true;
+                    enableLogCheckBox.Enabled = true;
+                    dateToPicker.Enabled = true;
+                    dateFromPicker.Enabled = true;
+                    dateFromTextBox.Enabled = true;
+                    filterSubjectTextBox.Enabled = true;
+                    dateToTextBox.Enabled = true;
+                }
+                else
+                {
+                    ClearHandler rt = new ClearHandler(ResetFormState);
+                    this.Invoke(rt);
+                }
+            }
+            catch { }
+        }
+
+        public void Office365Option()
+        {
+            string strErrMsg;
+            MessageBoxButtons viewMsgBox;
+
+            try
+            {
+                if ((hostTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
+                {
+                    if (exportedCount == 15)
+                        strErrMsg = StringResources.StringTable.DecodeString(13348);
+                    else
+                        strErrMsg = StringResources.StringTable.DecodeString(13453);
+
+                    viewMsgBox = MessageBoxButtons.OK;
+                    DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                    ResetFormState();
+
+                    return;
+
+
+                }
+
+                try
+                {
+                    UpdateProgress(-1);
+                    NetworkCredential cc = new NetworkCredential(hostTextBox.Text, passwordTextBox.Text, "");
+                    Client = EWSClient.GetEWSClient(StringResources.StringTable.DecodeString(13560), cc);
+                    Client.UseSlashAsFolderSeparator = true;
+                    exchangeMailbox = Client.GetMailboxInfo(hostTextBox.Text);
+
+                    if (Client == null)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(13655);
+                        viewMsgBox = MessageBoxButtons.OK;
+                        MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                        ResetFormState();
+
+                        return;
+
+                    }
+                }
+                catch
+                {
+
+                    if (Client == null)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(13655);
+                        viewMsgBox = MessageBoxButtons.OK;
+                        DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                        ResetFormState();
+
+                        return;
+
+                    }
+                }
+
+                StartOffice365Sync();
+
+            }
+            catch (Exception)
+            {
+                strErrMsg = StringResources.StringTable.DecodeString(13746);
+                viewMsgBox = MessageBoxButtons.OK;
+                DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                ResetFormState();
+
+            }
+        }
+
+        private void StartOffice365Sync()
+        {
+            try
+            {
+                if (!authPanel.InvokeRequired)
+                {
+                    cancelButton.Enabled = true;
+                    exportThread = new Thread(new ThreadStart(ImportToExchange));
+
+
+                    if (exportThread != null)
+                    {
+                        cancelButton.Text = StringResources.StringTable.DecodeString(2327);
+
+                        actionButton.Enabled = false;
+                        hostTextBox.Enabled = false;
+                        passwordTextBox.Enabled = false;
+                        advancedCheckBox.Enabled = false;
+                        deleteCheckBox.Enabled = false;
+                        archiveCheckBox.Enabled = false;
+                        exportCheckBox.Enabled = false;
+                        enableLogCheckBox.Enabled = false;
+                        dateToPicker.Enabled = false;
+                        dateFromPicker.Enabled = false;
+                        dateFromTextBox.Enabled = false;
+                        filterSubjectTextBox.Enabled = false;
+                        dateToTextBox.Enabled = false;
+
+                        exportThread.Start();
+                    }
+                }
+                else
+                {
+                    ResetHandler rt = new ResetHandler(StartOffice365Sync);
+                    this.Invoke(rt);
+                }
+            }
+            catch { ResetFormState(); }
+        }
+
+        public void GmailOption()
+        {
+            ImapClient imapClient = null;
+            string strErrMsg;
+            MessageBoxButtons viewMsgBox;
+
+            try
+            {
+
+                if ((hostTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
+                {
+                    strErrMsg = string.Empty;
+
+                    if (exportedCount == 16)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(13819);
+                    }
+                    else if (exportedCount == 17)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(13914);
+                    }
+                    else if (exportedCount == 19)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(14013);
+                    }
+                    else if (exportedCount == 20)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(14108);
+                    }
+                    else if (exportedCount == 21)
+                    {
+                        strErrMsg = StringResources.StringTable.DecodeString(14213);
+                    }
+
+
+                    viewMsgBox = MessageBoxButtons.OK;
+                    DialogResult msgBoxResult =  MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                    ResetFormState();
+                    return;
+                }
+
+
+                string strleft = directoryTextBox.Text;
+
+
+                if (exportedCount == 20)
+                {
+                    strleft = directoryTextBox.Text;
+                    
+                    strleft = strleft.Replace(StringResources.StringTable.DecodeString(4592), StringResources.StringTable.DecodeString(14308));
+                    strleft = strleft.Replace(StringResources.StringTable.DecodeString(14311), StringResources.StringTable.DecodeString(14308));
+                }
+
+
+                try
+                {
+                    UpdateProgress(-1);
+
+                    string fpathemail = string.Empty;
+
+                    if ((exportedCount == 16) || (exportedCount == 17))
+                    {
+                        fpathemail = StringResources.StringTable.DecodeString(14314);
+                        imapHost = StringResources.StringTable.DecodeString(14335); imapPort = 993;
+                    }
+                    else if (exportedCount == 19)
+                    {
+                        fpathemail = StringResources.StringTable.DecodeString(14364);
+                        imapHost = StringResources.StringTable.DecodeString(14385); imapPort = 993;
+                    }
+                    else if (exportedCount == 20)
+                    {
+                        fpathemail = StringResources.StringTable.DecodeString(14424);
+                        imapHost = StringResources.StringTable.DecodeString(14461); imapPort = 993;
+                    }
+                    else if (exportedCount == 21)
+                    {
+                        if ((logTextBox.Text.Trim() == string.Empty) || (exportPathTextBox.Text.Trim() == string.Empty))
+                        {
+                            strErrMsg = string.Empty;
+                            if (logTextBox.Text.Trim() == string.Empty)
+                                strErrMsg = StringResources.StringTable.DecodeString(14506);
+                            else
+                                strErrMsg = StringResources.StringTable.DecodeString(14563);
+
+                            viewMsgBox = MessageBoxButtons.OK;
+                            MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                            ResetFormState();
+                            return;
+                        }
+
+                        fpathemail = "";
+                        imapHost = logTextBox.Text;
+                        int.TryParse(exportPathTextBox.Text, out imapPort);
+                    }
+
+                    imapUserName = hostTextBox.Text;
+                    archivePath = passwordTextBox.Text;
+                    string loginid = imapUserName;
+
+                    if (imapUserName.ToLower().Trim().Contains(fpathemail) == true)
+                        imapClient = new ImapClient(imapHost, imapPort, loginid, archivePath);
+                    else
+                    {
+                        imapClient = new ImapClient(imapHost, imapPort, loginid + fpathemail, archivePath);
+                        loginid = loginid + fpathemail;
+                    }
+
+
+
+                    imapClient.Timeout = 15000;
+                    imapClient.ConnectionTimeout = 15000;
+
+
+                    ImapFolderInfo fldInfo = imapClient.GetFolderInfo(StringResources.StringTable.DecodeString(3134));
+
+                    if (exportedCount != 20)
+                    {
+                        if (!imapClient.ExistFolder(strleft))
+                        {
+                            imapClient.CreateFolder(strleft);
+                        }
+
+                    }
+
+                    imapClient.Dispose();
+                    imapUserName = loginid;
+
+                }
+                catch
+                {
+                    try
+                    {
+                        imapClient.Dispose();
+
+                        imapClient = new ImapClient(imapHost, imapPort, imapUserName, archivePath);
+                        imapClient.Timeout = 15000;
+                        imapClient.ConnectionTimeout = 15000;
+
+                        ImapFolderInfo fldInfo = imapClient.GetFolderInfo(StringResources.StringTable.DecodeString(3134));
+
+                        if (exportedCount != 20)
+                        {
+                            if (!imapClient.ExistFolder(strleft))
+                            {
+                                imapClient.CreateFolder(strleft);
+                            }
+                        }
+                        imapClient.Dispose();
+                    }
+                    catch
+                    {
+                        directoryTextBox.Text = string.Empty;
+                        viewMsgBox = MessageBoxButtons.OK;
+
+                        if ((exportedCount == 16) || (exportedCount == 17))
+                        {
+                            DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(14628), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                        }
+                        else if (exportedCount == 19)
+                        {
+                            DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(15068), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                        }
+                        else if ((exportedCount == 20) || (exportedCount == 21))
+                        {
+                            MessageBox.Show(StringResources.StringTable.DecodeString(15574), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                        }
+
+                        ResetFormState();
+                        return;
+
+                    }
+
+
+                }
+
+                StartGmailSync();
+
+            }
+            catch
+            {
+                strErrMsg = StringResources.StringTable.DecodeString(13746);
+                viewMsgBox = MessageBoxButtons.OK;
+                DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+
+                ResetFormState();
+
+            }
+        }
+
+        private void StartGmailSync()
+        {
+            try
+            {
+                if (!authPanel.InvokeRequired)
+                {
+                    cancelButton.Enabled = true;
+                    exportThread = new Thread(new ThreadStart(MigrateImapMailbox));
+
+
+                    if (exportThread != null)
+                    {
+
+                        cancelButton.Text = StringResources.StringTable.DecodeString(2327);
+
+                        actionButton.Enabled = false;
+                        hostTextBox.Enabled = false;
+                        passwordTextBox.Enabled = false;
+                        logTextBox.Enabled = false;
+                        exportPathTextBox.Enabled = false;
+                        advancedCheckBox.Enabled = false;
+                        deleteCheckBox.Enabled = false;
+                        archiveCheckBox.Enabled = false;
+                        exportCheckBox.Enabled = false;
+                        enableLogCheckBox.Enabled = false;
+                        dateToPicker.Enabled = false;
+                        dateFromPicker.Enabled = false;
+                        dateFromTextBox.Enabled = false;
+                        filterSubjectTextBox.Enabled = false;
+                        dateToTextBox.Enabled = false;
+
+
+                        exportThread.Start();
+                    }
+                }
+                else
+                {
+                    CompleteHandler rt = new CompleteHandler(StartGmailSync);
+                    this.Invoke(rt);
+                }
+            }
+            catch { ResetFormState(); }
+        }
+
+        void RunSelectedProvider(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+
+                if ((exportedCount == 16) ||
+                    (exportedCount == 17) ||
+                    (exportedCount == 19) ||
+                    (exportedCount == 20) ||
+                    (exportedCount == 21))
+                {
+                    GmailOption();
+
+                }
+                else if ((exportedCount == 15) ||
+                         (exportedCount == 18))
+                {
+                    Office365Option();
+
+                }
+
+
+            }
+            catch { }
+        }
+
+        private void ChooseOutputPath(object sender, EventArgs e)
+        {
+            string ltext3, dateFormat, directory;
+            DirectoryInfo di;
+
+            if ((exportedCount != 0) && (exportedCount != 12))
+            {
+                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                {
+                    DateTime dt = DateTime.Now;
+                    dateFormat = dt.ToString(StringResources.StringTable.DecodeString(2678));
+                    directory = folderBrowserDialog.SelectedPath;
+                    directory = directory + StringResources.StringTable.DecodeString(10538) + dateFormat;
+                    di = Directory.CreateDirectory(directory);
+
+                    directoryTextBox.Text = directory;
+                    fileFilter = StringResources.StringTable.DecodeString(2711);
+                }
+            }
+            else
+            {
+                if (exportedCount == 0)
+                {
+                    
+                    DateTime dt = DateTime.Now;
+                    dateFormat = dt.ToString(StringResources.StringTable.DecodeString(2678));
+                    ltext3 = StringResources.StringTable.DecodeString(9921) + dateFormat;
+
+                    saveFileDialog.FileName = ltext3;
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        directoryTextBox.Text = saveFileDialog.FileName;
+                        saveFileDialog.FileName = ltext3;
+                        fileFilter = StringResources.StringTable.DecodeString(3025);
+                    }
+                }
+                else if (exportedCount == 12)
+                {
+                    
+                    DateTime dt = DateTime.Now;
+                    dateFormat = dt.ToString(StringResources.StringTable.DecodeString(2964));
+                    ltext3 = StringResources.StringTable.DecodeString(9921) + dateFormat;
+
+                    saveFileDialog.FileName = ltext3;
+                    saveFileDialog.Filter = StringResources.StringTable.DecodeString(10231);
+                    if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                    {
+                        directoryTextBox.Text = saveFileDialog.FileName;
+                        fileFilter = StringResources.StringTable.DecodeString(3025);
+                    }
+                }
+
+            }
+        }
+
+    }
+}

@@ -1,0 +1,413 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.IO;
+using System.Diagnostics;
+using System.Threading;
+using Aspose.Email.Clients.Imap;
+using StringResources;
+
+namespace EMLConverterWizard
+{
+    public partial class MainWindow : System.Windows.Forms.Form
+    {
+        // this function advances the wizard and starts the selected conversion.
+        void StartConversion(object sender, System.EventArgs e)
+        {            
+            if (((currentMode + 1) == 2) && ((sourceTextBox.Text == string.Empty) || (destinationTextBox.Text == string.Empty)))
+            {
+                mainTabControl.SelectedTab.Text = StringTable.DecodeString(1939);
+                string szMessage = "Please enter valid Username or Password to proceed next step.";
+                MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+            }
+            else
+            {
+                if ((currentMode + 1) == 4)
+                {
+                    List<string> ListSelectedTags = new List<string>();
+                    List<string> ListSelectedPath = CollectCheckedNodePaths(folderTree.Nodes, ref ListSelectedTags);
+
+                    if (ListSelectedPath.Count == 0)
+                    {
+                        string szMessage = "Select at least one folder to proceed.";
+                        MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                        DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+
+                        return;
+                    }
+                    else
+                    {
+                        srcMboxFiles.Clear();
+                        this.ListSelectedTags = ListSelectedTags;
+                        this.ListSelectedPath = ListSelectedPath;
+                        for (int i = 0; i < ListSelectedPath.Count; i++)
+                            srcMboxFiles.Add(ListSelectedPath[i].ToString());                        
+                    }
+                    
+                }
+                else if ((currentMode + 1) >= 5)
+                {
+                    try
+                    {
+                        if (cancelButton.Text == "Export")
+                        {
+                            if (exportThread != null)
+                                exportThread.Suspend();
+                            string szMessage = "Do you want to export the selected content?";
+                            MessageBoxButtons Messagebuttons = MessageBoxButtons.YesNo;
+                            DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Question);
+                            if (dialogresult == DialogResult.Yes)
+                                isConverting = true;
+                            else
+                                isConverting = false;
+                            if (exportThread != null)
+                                exportThread.Resume();
+                            return;
+                        }
+                        notesServerPath = strSourceDirectory;
+                        this.conversionProgressBar.Maximum = srcMboxFiles.Count;
+                        if (srcMboxFiles.Count <= 0)
+                        {
+                            string szMessage = "Please select a folder containing mailbox file(*.mbox)";
+                            MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                            DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                            return;
+                        }
+                        if (advancedCheckBox.Checked)
+                        {
+                            if (exportCheckBox.Checked)
+                            {
+                                if (filterSubjectTextBox.Text.Length == 0)
+                                {
+                                    string szMessage = "Please enter the valid From Address.";
+                                    MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                                    DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                                    return;
+                                }
+                            }
+                            if (archiveCheckBox.Checked)
+                            {
+                                if (dateFromTextBox.Text.Length == 0)
+                                {
+                                    string szMessage = "Please enter the valid To Address.";
+                                    MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                                    MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                                    return;
+                                }
+                            }
+                            if (enableLogCheckBox.Checked)
+                            {
+                                if (dateToTextBox.Text.Length == 0)
+                                {
+                                    string szMessage = "Please enter the Address Info.";
+                                    MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                                    DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                                    return;
+                                }
+                            }
+                        }
+                        if ((exportedCount == 15) || (exportedCount == 16) || (exportedCount == 17) || (exportedCount == 18) || (exportedCount == 19) || (exportedCount == 20) || (exportedCount == 21))
+                        {
+                            string strDate = string.Empty;
+                            if (exportedCount == 20)
+                            {
+                                DateTime currentTime = System.DateTime.Now;
+                                strDate = currentTime.ToString("-yyyy-MM-dd");
+                            }
+                            else
+                            {
+                                DateTime currentTime = System.DateTime.Now;
+                                strDate = currentTime.ToString(StringTable.DecodeString(2678));
+                            }
+                            directoryTextBox.Text = strDate;
+                            cancelButton.Text = "Export";
+                            hostTextBox.Enabled = false;
+                            passwordTextBox.Enabled = false;
+                            logTextBox.Enabled = false;
+                            exportPathTextBox.Enabled = false;
+                            conversionWorker.RunWorkerAsync();
+                        }
+                        else
+                        {
+                            if ((directoryTextBox.Text.Trim() != string.Empty))
+                            {
+                                if (fileFilter == StringTable.DecodeString(2711))
+                                {
+                                    if (!Directory.Exists(directoryTextBox.Text) && exportedCount != 14)
+                                        Directory.CreateDirectory(directoryTextBox.Text);
+                                    if ((exportedCount == 2) || (exportedCount == 3))
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode2));
+                                    else if (exportedCount == 1)
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode1));
+                                    else if (exportedCount == 4)
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode4));
+                                    else if (exportedCount == 5)
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode5));
+                                    else if ((exportedCount == 6) || (exportedCount == 7))
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode3));
+                                    else if (exportedCount == 8)
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode6));
+                                    else if (exportedCount == 9)
+                                        exportThread = new Thread(new ThreadStart(ConvertWordWithMode7));
+                                    else if (exportedCount == 10)
+                                        exportThread = new Thread(new ThreadStart(ConvertWordWithMode8));
+                                    else if (exportedCount == 11)
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode2));
+                                    else if (exportedCount == 13)
+                                    {
+                                        DateTime currentTime = System.DateTime.Now;
+                                        string strDate = currentTime.ToString(StringTable.DecodeString(2728));
+                                        lastErrorMessage = directoryTextBox.Text;
+                                        lastErrorMessage = lastErrorMessage + "\\" + strDate + StringTable.DecodeString(2752);
+                                        directoryTextBox.Text = directoryTextBox.Text + StringTable.DecodeString(2761);
+                                        Directory.CreateDirectory(directoryTextBox.Text);
+                                        exportThread = new Thread(new ThreadStart(ArchiveAndOpenFolder));
+                                    }
+                                    else if (exportedCount == 14)
+                                    {
+                                        folderComboBox2.Visible = false;
+                                        folderLabel.Visible = false;
+                                        if (!isLogEnabled)
+                                        {
+                                            string szMessage = "Please authenticate against the TrustFinder to proceed next.";
+                                            MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                                            DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                                            return;
+                                        }
+                                        DateTime currentTime = System.DateTime.Now;
+                                        string strDate = currentTime.ToString("dd-MM-yyyy HH-mm-ss");
+                                        logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate;
+                                        FileStream fs1 = File.Create(logFilePath);
+                                        logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate + StringTable.DecodeString(3016);
+                                        Directory.CreateDirectory(logFilePath);
+                                        directoryTextBox.Text = logFilePath;
+                                        exportThread = new Thread(new ThreadStart(ConvertWithMode12));
+                                    }
+                                    if (exportThread != null)
+                                    {
+                                        cancelButton.Text = "Export";
+                                        actionButton.Enabled = false;
+                                        folderComboBox2.Visible = false;
+                                        folderLabel.Visible = false;
+                                        folderComboBox.Enabled = false;
+                                        advancedCheckBox.Enabled = false;
+                                        deleteCheckBox.Enabled = false;
+                                        archiveCheckBox.Enabled = false;
+                                        exportCheckBox.Enabled = false;
+                                        enableLogCheckBox.Enabled = false;
+                                        dateToPicker.Enabled = false;
+                                        dateFromPicker.Enabled = false;
+                                        dateFromTextBox.Enabled = false;
+                                        filterSubjectTextBox.Enabled = false;
+                                        dateToTextBox.Enabled = false;
+                                    }
+                                    exportThread.Start();
+                                }
+                                else if (fileFilter == StringTable.DecodeString(3025))
+                                {
+                                    if (exportedCount == 0)
+                                        exportThread = new Thread(new ThreadStart(CreatePstFile));
+                                    else if (exportedCount == 12)
+                                        exportThread = new Thread(new ThreadStart(ConvertToNotesDatabase));
+                                    if (exportThread != null)
+                                    {
+                                        cancelButton.Text = "Export";
+                                        folderComboBox2.Visible = false;
+                                        folderLabel.Visible = false;
+                                        folderComboBox.Enabled = false;
+                                        advancedCheckBox.Enabled = false;
+                                        deleteCheckBox.Enabled = false;
+                                        archiveCheckBox.Enabled = false;
+                                        exportCheckBox.Enabled = false;
+                                        enableLogCheckBox.Enabled = false;
+                                        dateToPicker.Enabled = false;
+                                        dateFromPicker.Enabled = false;
+                                        dateFromTextBox.Enabled = false;
+                                        filterSubjectTextBox.Enabled = false;
+                                        dateToTextBox.Enabled = false;
+                                    }
+                                    exportThread.Start();
+                                }
+                            }
+                            else
+                            {
+                                string szMessage = "Please enter the valid destination folder.";
+                                MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                                DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                                return;
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        DialogResult dialogresult = MessageBox.Show(ex.ToString());
+                    }
+                    return;
+                }
+
+                currentMode = currentMode + 1;
+                ApplyMode(currentMode);
+                if (currentMode == 2)
+                {
+                    try
+                    {
+                        cancelButton.Enabled = false;
+                        sourceTextBox.Enabled = false;
+                        destinationTextBox.Enabled = false;
+                        conversionThread = new Thread(new ThreadStart(ConnectToImapServer));
+
+                        folderSuffix = sourceTextBox.Text.Trim();
+                        exchangeUrl = destinationTextBox.Text.Trim();
+
+                        conversionThread.Start();
+                    }
+                    catch
+                    {
+                        cancelButton.Enabled = true;
+                    }
+                }
+                else if (currentMode == 3)
+                {
+                    if (blSuccessAuth)
+                    {
+                        optionsGroupBox.Visible = true;
+                        folderTree.Nodes.Clear();
+                        clearLogButton.Visible = true;
+                        cancelButton.Enabled = false;
+                        searchWorker.RunWorkerAsync();
+                    }
+                }
+            }
+
+        }
+
+        // this is the function to check authentication.
+        void ConnectToImapServer()
+        {
+            ImapClient oImap = null;
+            try
+            {
+                ShowAuthStatus(0);
+
+                oImap = new ImapClient(StringTable.DecodeString(3091), 993, folderSuffix, exchangeUrl);
+                oImap.Timeout = 10000;
+                oImap.ConnectionTimeout = 10000;
+                ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));
+                oImap.Dispose();
+
+                host = StringTable.DecodeString(3091);
+                HideProgressPanel();
+                ShowAuthStatus(1);
+            }
+            catch
+            {
+                try
+                {
+                    ShowAuthStatus(0);
+
+                    oImap.Dispose();
+                    oImap = new ImapClient(StringTable.DecodeString(3145), 993, folderSuffix, exchangeUrl);
+                    oImap.Timeout = 10000;
+                    oImap.ConnectionTimeout = 10000;
+                    ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));
+                    oImap.Dispose();
+
+                    host = StringTable.DecodeString(3145);
+                    HideProgressPanel();
+                    ShowAuthStatus(1);
+                }
+                catch
+                {
+                    try
+                    {
+                        ShowAuthStatus(0);
+
+                        oImap.Dispose();
+                        oImap = new ImapClient(StringTable.DecodeString(3202), 993, folderSuffix, exchangeUrl);
+                        oImap.Timeout = 10000;
+                        oImap.ConnectionTimeout = 10000;
+                        ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));
+                        oImap.Dispose();
+
+                        host = StringTable.DecodeString(3202);
+                        HideProgressPanel();
+                        ShowAuthStatus(1);
+                    }
+                    catch
+                    {
+                        ShowAuthStatus(-1);
+                        MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
+                        MessageBox.Show("Invalid[Username/Password] or Control panel link", messageCaption, Messagebuttons, MessageBoxIcon.Warning);
+                        HideProgressPanel();
+                        currentMode = currentMode - 1;
+                        ApplyMode(currentMode);
+                        return;
+                    }
+                }
+            }
+        }
+
+        void ConfirmGoBack(object sender, EventArgs e)
+        {
+            if (currentMode > 1)
+            {
+                string szMessage = StringTable.DecodeString(3543);
+                MessageBoxButtons Messagebuttons = MessageBoxButtons.YesNo;
+                DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Question);
+                if (dialogresult == DialogResult.Yes)
+                {
+                    currentMode = currentMode - 1;
+                    ApplyMode(currentMode);
+                }
+            }
+        }
+
+        void OpenHelpLink(object sender, EventArgs e)
+        {
+            Process.Start(new ProcessStartInfo(StringTable.DecodeString(3638)));
+        }
+
+        // this function returns the list of checked folder from the treeview
+        List<string> CollectCheckedNodePaths(TreeNodeCollection nodes, ref List<string> ListSelectedTags)
+        {
+            List<string> ListSelectedPath = new List<string>();
+            if (nodes != null)
+            {
+                foreach (TreeNode node in nodes)
+                {
+                    if (node.Checked == true)
+                    {
+                        String szMachineName;
+                        szMachineName = System.Environment.MachineName + "\\";
+                        string strPath_Relative = node.FullPath.Replace(szMachineName, "");
+                        ListSelectedPath.Add(strPath_Relative);
+                        try
+                        {
+                            ListSelectedTags.Add(node.Tag.ToString());
+                        }
+                        catch
+                        {
+                            ListSelectedTags.Add("");
+                        }
+                    }
+                    ListSelectedPath.AddRange(CollectCheckedNodePaths(node.Nodes, ref ListSelectedTags));
+                }
+            }
+            return ListSelectedPath;
+        }
+
+        // this function disposes all component while close.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            { components.Dispose(); }
+            base.Dispose(disposing);
+        }
+
+        void HandleFormLoad(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
