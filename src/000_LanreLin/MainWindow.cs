@@ -8,7 +8,6 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Exchange;
-using Aspose.Email.Clients.Pop3;
 using Aspose.Email.Storage.Pst;
 
 

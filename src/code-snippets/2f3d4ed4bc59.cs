@@ -1188,7 +1188,7 @@ namespace EMLConverterWizard
                                                                 PdfGState gState = new PdfGState();
                                                                 gState.FillOpacity = 0.4f;
                                                                 content.SetGState(gState);
-                                                                content.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+                                                                content.SetColorFill(iTextSharp.text.BaseColor.Blue);
                                                                 content.BeginText();
                                                                 content.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, StringTable.DecodeString(18838), pageSize.Width / 2f, pageSize.Height / 2f, 45f);
                                                                 content.EndText();
