@@ -245,6 +245,8 @@ namespace EMLConverterWizard
         // this function removes the check box of a tree node (Windows only; elsewhere the box stays).
         public static void HideCheckBox(this TreeNode node)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             try
             {
                 TVITEM item = new TVITEM();

@@ -103,6 +103,7 @@ userdb {
 }
 mail_location = maildir:~/Maildir:LAYOUT=fs
 auth_failure_delay = 0
+auth_verbose = yes
 namespace inbox {
   inbox = yes
   separator = /

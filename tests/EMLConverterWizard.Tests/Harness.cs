@@ -26,6 +26,7 @@ namespace EMLConverterWizard.Tests
             closer = new Thread(CloseMessageBoxes);
             closer.IsBackground = true;
             closer.Start();
+            Application.Idle += OnIdle;
             Window = new MainWindow();
             Window.Show();
             Pump(200);
@@ -85,6 +86,70 @@ namespace EMLConverterWizard.Tests
             return WaitFor(() => { lock (Messages) return Messages.Exists(m => m.Contains(part)); }, seconds);
         }
 
+        // Signs in on screen 1 and waits for the sign-in thread.
+        public void SignIn(string address, string password)
+        {
+            Field<TextBox>("sourceTextBox").Text = address;
+            Field<TextBox>("destinationTextBox").Text = password;
+            Click("cancelButton");
+            Assert.True(WaitFor(() => !Field<Thread>("conversionThread").IsAlive, 120));
+            Pump(200);
+        }
+
+        // Signs in as the GoDaddy test account and moves on to the folder tree, waiting for the scan.
+        public void ScanFolders()
+        {
+            SignIn("owner@example.com", "ownerpass");
+            Assert.Equal(2, Field<int>("currentMode"));
+            Click("cancelButton");
+            Assert.True(WaitFor(() => !Field<System.ComponentModel.BackgroundWorker>("searchWorker").IsBusy && Field<Button>("cancelButton").Enabled, 120));
+        }
+
+        // The tree node of a mailbox folder, shown as "Name: count".
+        public TreeNode Folder(string name)
+        {
+            return Find(Field<TreeView>("folderTree").Nodes, name + ": ");
+        }
+
+        static TreeNode Find(TreeNodeCollection nodes, string prefix)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                TreeNode found = node.Text.StartsWith(prefix) ? node : Find(node.Nodes, prefix);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        // Ticks the folders, moves on to the saving options and picks one.
+        public void Choose(int option, params string[] folders)
+        {
+            foreach (string folder in folders)
+                Folder(folder).Checked = true;
+            Click("cancelButton");
+            Assert.Equal(4, Field<int>("currentMode"));
+            Field<ComboBox>("folderComboBox").SelectedIndex = option;
+            Pump(100);
+        }
+
+        // Presses Next on the saving options and waits until the export has ended.
+        public void Run()
+        {
+            Click("cancelButton");
+            Assert.True(WaitFor(() => !Field<System.ComponentModel.BackgroundWorker>("conversionWorker").IsBusy
+                && (Field<Thread>("exportThread") == null || !Field<Thread>("exportThread").IsAlive), 300));
+            Pump(300);
+        }
+
+        // Message boxes are answered as soon as their own thread is idle, or else by the closer thread.
+        void OnIdle(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast())
+                if (!form.InvokeRequired)
+                    Reply(form);
+        }
+
         void CloseMessageBoxes()
         {
             while (running)
@@ -92,24 +157,28 @@ namespace EMLConverterWizard.Tests
                 Thread.Sleep(100);
                 try
                 {
-                    foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
-                    {
-                        FieldInfo text = form.GetType().GetField("msgbox_text", Any);
-                        if (text == null || !form.Visible)
-                            continue;
-                        string message = (string)text.GetValue(form);
-                        MessageBoxButtons buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form);
-                        DialogResult result = buttons == MessageBoxButtons.OK ? DialogResult.OK
-                            : buttons == MessageBoxButtons.AbortRetryIgnore ? DialogResult.Ignore : Answer(message);
-                        lock (Messages)
-                            Messages.Add(message);
-                        form.Invoke(new MethodInvoker(() => { form.DialogResult = result; form.Close(); }));
-                    }
+                    foreach (Form form in Application.OpenForms.Cast())
+                        form.BeginInvoke(new MethodInvoker(() => Reply(form)));
                 }
                 catch
                 {
                 }
             }
+        }
+
+        void Reply(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", Any);
+            if (text == null || !form.Visible || form.DialogResult != DialogResult.None)
+                return;
+            string message = (string)text.GetValue(form);
+            MessageBoxButtons buttons = (MessageBoxButtons)form.GetType().GetField("msgbox_buttons", Any).GetValue(form);
+            DialogResult result = buttons == MessageBoxButtons.OK ? DialogResult.OK
+                : buttons == MessageBoxButtons.AbortRetryIgnore ? DialogResult.Ignore : Answer(message);
+            lock (Messages)
+                Messages.Add(message);
+            form.DialogResult = result;
+            form.Close();
         }
 
         public void Dispose()
@@ -126,6 +195,7 @@ namespace EMLConverterWizard.Tests
             {
             }
             running = false;
+            Application.Idle -= OnIdle;
         }
     }
 
@@ -133,8 +203,10 @@ namespace EMLConverterWizard.Tests
     {
         public static IEnumerable<Form> Cast(this FormCollection forms)
         {
+            List<Form> list = new List<Form>();
             foreach (Form form in forms)
-                yield return form;
+                list.Add(form);
+            return list;
         }
     }
 }
