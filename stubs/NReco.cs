@@ -15,7 +15,7 @@ namespace NReco.PdfGenerator
             }
             ProcessStartInfo start = new ProcessStartInfo("wkhtmltopdf",
                 "--quiet --enable-local-file-access --load-error-handling ignore --load-media-error-handling ignore \"" +
-                htmlFilePath + "\" \"" + outputPdfFilePath + "\"");
+                Path.GetFullPath(htmlFilePath) + "\" \"" + Path.GetFullPath(outputPdfFilePath) + "\"");
             start.UseShellExecute = false;
             start.RedirectStandardError = true;
             using (Process process = Process.Start(start))
