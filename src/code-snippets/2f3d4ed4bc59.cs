@@ -1195,7 +1195,7 @@ namespace EMLConverterWizard
                                                             }
                                                         }
                                                         stamper.Close();
-                                                        if (File.Exists(strStampedPdf) && msg3.Attachments.Count > 0)
+                                                        if (File.Exists(strStampedPdf))
                                                         {
                                                             if (File.Exists(strPdfTarget)) File.Delete(strPdfTarget);
                                                             File.Copy(strStampedPdf, strPdfFileName);
