@@ -155,6 +155,18 @@ namespace EMLConverterWizard
             }
             currentMode = 1;
             ApplyMode(currentMode);
+            // Mono answers InvokeRequired with false for a control that has no handle yet (.NET asks its parent), so
+            // the worker threads would create the hidden labels on themselves: create every handle here, as on .NET.
+            CreateHandles(Controls);
+        }
+
+        private static void CreateHandles(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                IntPtr handle = control.Handle;
+                CreateHandles(control.Controls);
+            }
         }
 
         // this function shows the wizard screen: 1 account, 2 signing in, 3 folders, 4 saving options.
