@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MimeKit;
+using Xunit;
+
+namespace EMLConverterWizard.Tests
+{
+    // Saving options that write files (MSG, EML, EMLX, Windows Live Mail, MBOX, HTML, MHT, Thunderbird), the naming
+    // patterns, the advanced filters, the demo limit and the Stop button, run from the window against the local server.
+    public class FileExportTests
+    {
+        const string Done = "Number of files converted from [Primary + Sub Directory]";
+
+        // Runs the test with a fresh temp folder and deletes it afterwards.
+        static void InNewFolder(Action<string> test)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "file-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                test(folder);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        // Signs in, ticks the folders, picks the option, types the destination, lets setup set the rest and exports.
+        static List<string> Export(int option, string destination, Action<Harness> setup, params string[] folders)
+        {
+            using (Harness h = new Harness())
+            {
+                h.ScanFolders();
+                h.Choose(option, folders);
+                if (destination != null)
+                    h.Field<TextBox>("directoryTextBox").Text = destination;
+                if (setup != null)
+                    setup(h);
+                h.Run();
+                return h.Messages;
+            }
+        }
+
+        static string[] Names(string folder)
+        {
+            return Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        static MimeMessage Load(string path)
+        {
+            if (!path.EndsWith(".msg"))
+                return MimeMessage.Load(path);
+            MemoryStream eml = new MemoryStream();
+            using (FileStream msg = File.OpenRead(path))
+                MsgKit.Converter.ConvertMsgToEml(msg, eml);
+            eml.Position = 0;
+            return MimeMessage.Load(eml);
+        }
+
+        static List<MimeMessage> Mbox(string path)
+        {
+            List<MimeMessage> messages = new List<MimeMessage>();
+            using (FileStream stream = File.OpenRead(path))
+            {
+                MimeParser parser = new MimeParser(stream, MimeFormat.Mbox);
+                while (!parser.IsEndOfStream)
+                    messages.Add(parser.ParseMessage());
+            }
+            return messages;
+        }
+
+        [Theory]
+        [InlineData(1, ".msg")]
+        [InlineData(2, ".eml")]
+        [InlineData(3, ".emlx")]
+        [InlineData(11, ".eml")]
+        [InlineData(7, ".mht")]
+        public void WritesOneMessageFilePerMessageInEachFoldersSubFolder(int option, string extension)
+        {
+            InNewFolder(destination =>
+            {
+                Assert.Contains(Done, string.Join("|", Export(option, destination, null, "Projects")));
+                string projects = Path.Combine(destination, "Root", "Projects"), milestones = Path.Combine(projects, "2024");
+                Assert.Equal(new[] { "Design review_14-6-2024", "Estimate_22-7-2024", "Project kickoff_6-5-2024" }.Select(n => n + extension), Names(projects));
+                Assert.Equal(new[] { "Milestone 1_1-8-2024" + extension, "Milestone 2_9-9-2024" + extension }, Names(milestones));
+                foreach (string file in Directory.GetFiles(projects).Concat(Directory.GetFiles(milestones)))
+                {
+                    MimeMessage message = Load(file);
+                    Assert.StartsWith(message.Subject, Path.GetFileName(file));
+                    Assert.Contains(message.Subject, message.HtmlBody ?? message.TextBody);
+                }
+                Assert.Contains(Load(Path.Combine(milestones, "Milestone 1_1-8-2024" + extension)).BodyParts, part => part.ContentType.MimeType == "image/png");
+                if (extension != ".mht")
+                    Assert.Equal("notes-41.txt", Load(Path.Combine(projects, "Estimate_22-7-2024" + extension)).Attachments.Single().ContentDisposition.FileName);
+            });
+        }
+
+        [Fact]
+        public void WritesHtmlPagesWithTheHeaderLinesAndAttachmentNames()
+        {
+            InNewFolder(destination =>
+            {
+                Assert.Contains(Done, string.Join("|", Export(6, destination, null, "INBOX")));
+                string inbox = Path.Combine(destination, "Root", "INBOX");
+                Assert.Equal(new[] { "Invoice 42_20-11-2024.html", "Lunch on Friday__9-12-2024.html", "Meeting notes_12-11-2024.html",
+                    "Quarterly report_4-11-2024.html", "Team photo_2-12-2024.html" }, Names(inbox));
+                string invoice = File.ReadAllText(Path.Combine(inbox, "Invoice 42_20-11-2024.html"));
+                foreach (string line in new[] { "Date: 11/20/2024 08:47:00<br>", "From: Carol <carol@example.org><br>",
+                    "To: Owner <owner@example.com><br>", "Subject: Invoice 42<br>", "Attachments: notes-3.txt;<br>", "the file is attached." })
+                    Assert.Contains(line, invoice);
+                string notes = File.ReadAllText(Path.Combine(inbox, "Meeting notes_12-11-2024.html"));
+                Assert.Contains("Cc: Alice Smith <alice@example.net><br>", notes);
+                Assert.Contains("<h1>Meeting notes</h1>", notes);
+                Assert.DoesNotContain("Attachments:", notes);
+            });
+        }
+
+        [Fact]
+        public void WritesOneMboxFilePerFolder()
+        {
+            InNewFolder(destination =>
+            {
+                Assert.Contains(Done, string.Join("|", Export(4, destination, null, "Drafts", "2024")));
+                Assert.Equal(new[] { "Draft: budget", "Draft: offsite" },
+                    Mbox(Path.Combine(destination, "Root", "Drafts", "Drafts.mbox")).Select(m => m.Subject));
+                Assert.Equal(new[] { "Milestone 1", "Milestone 2" },
+                    Mbox(Path.Combine(destination, "Root", "Projects", "2024", "2024.mbox")).Select(m => m.Subject));
+            });
+        }
+
+        // Runs the test with ApplicationData (XDG_CONFIG_HOME under Mono) in a fresh folder.
+        static void WithApplicationData(Action<string> test)
+        {
+            string before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            InNewFolder(config =>
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                try
+                {
+                    test(config);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before);
+                }
+            });
+        }
+
+        [Fact]
+        public void WritesThunderbirdMboxFilesIntoTheProfilesLocalFolders()
+        {
+            WithApplicationData(config =>
+            {
+                string profile = Path.Combine(config, "Thunderbird", "Profiles", "x1y2z3.default");
+                string local = Path.Combine(profile, "Mail", "Local Folders");
+                Directory.CreateDirectory(local);
+                Assert.Contains(Done, string.Join("|", Export(14, null, null, "Drafts", "2024")));
+                string top = Directory.GetFiles(local).Single();
+                Assert.StartsWith("GoDaddy ", Path.GetFileName(top));
+                string root = Path.Combine(top + ".sbd", "Root.sbd");
+                Assert.Equal(0, new FileInfo(Path.Combine(top + ".sbd", "Root")).Length);
+                Assert.Equal(new[] { "Draft: budget", "Draft: offsite" }, Mbox(Path.Combine(root, "Drafts")).Select(m => m.Subject));
+                Assert.Equal(new[] { "Milestone 1", "Milestone 2" }, Mbox(Path.Combine(root, "Projects.sbd", "2024")).Select(m => m.Subject));
+            });
+        }
+
+        [Fact]
+        public void ThunderbirdWithoutAProfileWarnsAndWritesNothing()
+        {
+            WithApplicationData(config =>
+            {
+                using (Harness h = new Harness())
+                {
+                    h.ScanFolders();
+                    h.Choose(14, "Drafts");
+                    Assert.Contains(Harness.Text(2776), h.Messages);
+                    Directory.CreateDirectory(Path.Combine(config, "Thunderbird", "Profiles", "x1y2z3.backup"));
+                    h.Field<ComboBox>("folderComboBox").SelectedIndex = 2;
+                    h.Field<ComboBox>("folderComboBox").SelectedIndex = 14;
+                    Assert.Contains(Harness.Text(10370), h.Messages);
+                    h.Run();
+                    Assert.Null(h.Field<System.Threading.Thread>("exportThread"));
+                }
+                Assert.Equal(new[] { "Thunderbird" }, Directory.GetFileSystemEntries(config).Select(Path.GetFileName));
+            });
+        }
+
+        [Theory]
+        [InlineData(0, "Draft_ budget_10-12-2024", "Draft_ offsite_11-12-2024")]
+        [InlineData(1, "Owner _owner@example.com__Draft_ budget_2024-12-10", "Owner _owner@example.com__Draft_ offsite_2024-12-11")]
+        [InlineData(2, "Owner _owner@example.com__Draft_ budget_10-12-2024", "Owner _owner@example.com__Draft_ offsite_11-12-2024")]
+        [InlineData(3, "10-12-2024_Owner _owner@example.com__Draft_ budget", "11-12-2024_Owner _owner@example.com__Draft_ offsite")]
+        [InlineData(4, "2024-12-10 19_45_0_Owner _owner@example.com__Draft_ budget", "2024-12-11 7_30_0_Owner _owner@example.com__Draft_ offsite")]
+        [InlineData(5, "2024-12-10-1945", "2024-12-11-730")]
+        [InlineData(6, "Owner _owner@example.com__2024-12-10-1945", "Owner _owner@example.com__2024-12-11-730")]
+        [InlineData(7, "12-10-2024_Draft_ budget_Owner _owner@example.com_", "12-11-2024_Draft_ offsite_Owner _owner@example.com_")]
+        [InlineData(8, "2024-12-10_Owner _owner@example.com__Draft_ budget", "2024-12-11_Owner _owner@example.com__Draft_ offsite")]
+        [InlineData(9, "1", "2")]
+        public void NamesTheFilesByTheChosenPattern(int pattern, string first, string second)
+        {
+            InNewFolder(destination =>
+            {
+                Export(2, destination, h => h.Field<ComboBox>("folderComboBox2").SelectedIndex = pattern, "Drafts");
+                Assert.Equal(new[] { first + ".eml", second + ".eml" }, Names(Path.Combine(destination, "Root", "Drafts")));
+            });
+        }
+
+        [Fact]
+        public void ExportingAgainAddsTheMessageNumberToTakenNames()
+        {
+            InNewFolder(destination =>
+            {
+                using (Harness h = new Harness())
+                {
+                    h.ScanFolders();
+                    h.Choose(2, "Drafts");
+                    h.Field<TextBox>("directoryTextBox").Text = destination;
+                    h.Run();
+                    h.Field<TextBox>("directoryTextBox").Text = destination;
+                    h.Run();
+                }
+                Assert.Equal(new[] { "Draft_ budget_10-12-2024.eml", "Draft_ budget_10-12-2024_1.eml", "Draft_ offsite_11-12-2024.eml",
+                    "Draft_ offsite_11-12-2024_2.eml" }, Names(Path.Combine(destination, "Root", "Drafts")));
+            });
+        }
+
+        [Theory]
+        [InlineData("INVOICE", "", "", null, null, "Invoice 42")]
+        [InlineData("", "alice", "", null, null, "Quarterly report|Team photo")]
+        [InlineData("", "", "Carol", null, null, "Meeting notes")]
+        [InlineData("", "", "", "2024-11-12", "2024-12-02", "Meeting notes|Invoice 42")]
+        [InlineData("", "bob", "carol", null, null, "Meeting notes")]
+        [InlineData("report", "alice", "", "2024-12-01", "2024-12-31", "")]
+        public void TheAdvancedFiltersKeepOnlyMatchingMessages(string subject, string from, string to, string start, string end, string kept)
+        {
+            InNewFolder(destination =>
+            {
+                Export(2, destination, h =>
+                {
+                    h.Field<CheckBox>("advancedCheckBox").Checked = true;
+                    h.Field<CheckBox>("exportCheckBox").Checked = subject.Length > 0;
+                    h.Field<TextBox>("filterSubjectTextBox").Text = subject;
+                    h.Field<CheckBox>("archiveCheckBox").Checked = from.Length > 0;
+                    h.Field<TextBox>("dateFromTextBox").Text = from;
+                    h.Field<CheckBox>("enableLogCheckBox").Checked = to.Length > 0;
+                    h.Field<TextBox>("dateToTextBox").Text = to;
+                    h.Field<CheckBox>("deleteCheckBox").Checked = start != null;
+                    if (start != null)
+                    {
+                        h.Field<DateTimePicker>("dateToPicker").Value = DateTime.Parse(start);
+                        h.Field<DateTimePicker>("dateFromPicker").Value = DateTime.Parse(end);
+                    }
+                }, "INBOX");
+                IEnumerable<string> subjects = Directory.GetFiles(Path.Combine(destination, "Root", "INBOX")).Select(f => MimeMessage.Load(f).Subject);
+                Assert.Equal(kept.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(s => s), subjects.OrderBy(s => s));
+            });
+        }
+
+        [Theory]
+        [InlineData("exportCheckBox", "Please enter the valid From Address.")]
+        [InlineData("archiveCheckBox", "Please enter the valid To Address.")]
+        [InlineData("enableLogCheckBox", "Please enter the Address Info.")]
+        public void AnEmptyFilterFieldWarnsAndExportsNothing(string filter, string warning)
+        {
+            InNewFolder(folder =>
+            {
+                string destination = Path.Combine(folder, "Export");
+                List<string> messages = Export(2, destination, h =>
+                {
+                    h.Field<CheckBox>("advancedCheckBox").Checked = true;
+                    h.Field<CheckBox>(filter).Checked = true;
+                }, "INBOX");
+                Assert.Equal(new[] { warning }, messages);
+                Assert.False(Directory.Exists(destination));
+            });
+        }
+
+        [Fact]
+        public void TheDemoStopsAt25MessagesAFolder()
+        {
+            InNewFolder(destination =>
+            {
+                Assert.Contains(Done, string.Join("|", Export(2, destination, null, "Archive", "Drafts")));
+                Assert.Equal(25, Names(Path.Combine(destination, "Root", "Archive")).Length);
+                Assert.Equal(2, Names(Path.Combine(destination, "Root", "Drafts")).Length);
+            });
+        }
+
+        [Fact]
+        public void TheExportButtonStopsARunningExport()
+        {
+            InNewFolder(destination =>
+            {
+                using (Harness h = new Harness())
+                {
+                    h.ScanFolders();
+                    h.Choose(2, "Archive");
+                    h.Field<TextBox>("directoryTextBox").Text = destination;
+                    h.Click("cancelButton");
+                    string archive = Path.Combine(destination, "Root", "Archive");
+                    Assert.True(h.WaitFor(() => Directory.Exists(archive) && Directory.GetFiles(archive).Length > 0, 60));
+                    Assert.Equal("Export", h.Field<Button>("cancelButton").Text);
+                    h.Run();
+                    Assert.Contains("Do you want to export the selected content?", h.Messages);
+                    Assert.Contains("Number of files converted from [Primary] ", string.Join("|", h.Messages));
+                    Assert.InRange(Names(archive).Length, 1, 24);
+                }
+            });
+        }
+    }
+}
