@@ -30,7 +30,7 @@ namespace EMLConverterWizard.Tests
         }
 
         [Fact]
-        public void WrongPasswordTriesEveryHostWarnsAndReturnsToTheFirstScreen()
+        public void WrongPasswordTriesEveryHostWarnsAndReturnsToTheFirstScreenForAnotherTry()
         {
             string log = "/var/lib/mailserver-stub/dovecot.log";
             int lines = File.ReadAllLines(log).Length;
@@ -43,6 +43,8 @@ namespace EMLConverterWizard.Tests
                 Assert.False(h.Field<bool>("blSuccessAuth"));
                 IEnumerable<string> mismatches = File.ReadAllLines(log).Skip(lines).Where(l => l.Contains("Password mismatch"));
                 Assert.Equal(3, mismatches.Select(l => l.Substring(l.IndexOf(",<"))).Distinct().Count());
+                h.SignIn("owner@example.com", "ownerpass");
+                Assert.Equal(2, h.Field<int>("currentMode"));
             }
         }
 
