@@ -98,10 +98,6 @@ namespace EMLConverterWizard
         private System.Windows.Forms.Button clearLogButton;
         private System.Windows.Forms.Label elapsedLabel;
         private System.Windows.Forms.ProgressBar exportProgressBar;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size ClientSize;
-        private System.Windows.Forms.Padding Margin;
-        private System.Drawing.Size MinimumSize;
 
         private string host;
         private string folderSuffix;
@@ -156,16 +152,20 @@ namespace EMLConverterWizard
             currentMode = 1;
             ApplyMode(currentMode);
             // Mono answers InvokeRequired with false for a control that has no handle yet (.NET asks its parent), so
-            // the worker threads would create the hidden labels on themselves: create every handle here, as on .NET.
+            // the worker threads would create the hidden labels on themselves: create every handle here, as on .NET,
+            // and restack each parent's controls in their order (Mono left the Next and Back buttons under a panel).
             CreateHandles(Controls);
         }
 
         private static void CreateHandles(Control.ControlCollection controls)
         {
-            foreach (Control control in controls)
+            Control[] children = new Control[controls.Count];
+            controls.CopyTo(children, 0);
+            for (int i = children.Length - 1; i >= 0; i--)
             {
-                IntPtr handle = control.Handle;
-                CreateHandles(control.Controls);
+                IntPtr handle = children[i].Handle;
+                children[i].BringToFront();
+                CreateHandles(children[i].Controls);
             }
         }
 
