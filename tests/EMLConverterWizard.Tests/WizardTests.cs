@@ -64,6 +64,17 @@ namespace EMLConverterWizard.Tests
         }
 
         [Fact]
+        public void ActivateWithoutTheRegistrationToolStaysTheDemo()
+        {
+            using (Harness h = new Harness())
+            {
+                h.Click("resumeButton");
+                Assert.True(h.Field<bool>("isOfficeInstalled"));
+                Assert.Equal(22, h.Field<ComboBox>("folderComboBox").Items.Count);
+            }
+        }
+
+        [Fact]
         public void ClosingAsksFirstAndStaysOpenOnNo()
         {
             using (Harness h = new Harness())
