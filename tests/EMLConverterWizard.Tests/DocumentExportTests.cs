@@ -77,24 +77,13 @@ namespace EMLConverterWizard.Tests
         // Exports the ticked folder into a fresh folder; gives the files written there (path relative to it) and the messages shown.
         static Dictionary<string, byte[]> Export(int option, string folder, List<string> messages)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "documents-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
+            Dictionary<string, byte[]> files = null;
+            Harness.InNewFolder(dir =>
             {
-                using (Harness h = new Harness())
-                {
-                    h.ScanFolders();
-                    h.Choose(option, folder);
-                    h.Field<TextBox>("directoryTextBox").Text = dir;
-                    h.Run();
-                    messages.AddRange(h.Messages);
-                }
-                return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).ToDictionary(f => f.Substring(dir.Length + 1), File.ReadAllBytes);
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
+                messages.AddRange(Harness.Export(option, dir, null, folder));
+                files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories).ToDictionary(f => f.Substring(dir.Length + 1), File.ReadAllBytes);
+            });
+            return files;
         }
 
         // The text of a page as wkhtmltopdf writes it (glyph codes in <hex> Tj), read back through each font's

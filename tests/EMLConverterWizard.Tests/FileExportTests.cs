@@ -14,37 +14,6 @@ namespace EMLConverterWizard.Tests
     {
         const string Done = "Number of files converted from [Primary + Sub Directory]";
 
-        // Runs the test with a fresh temp folder and deletes it afterwards.
-        static void InNewFolder(Action<string> test)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "file-export-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
-            {
-                test(folder);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
-        }
-
-        // Signs in, ticks the folders, picks the option, types the destination, lets setup set the rest and exports.
-        static List<string> Export(int option, string destination, Action<Harness> setup, params string[] folders)
-        {
-            using (Harness h = new Harness())
-            {
-                h.ScanFolders();
-                h.Choose(option, folders);
-                if (destination != null)
-                    h.Field<TextBox>("directoryTextBox").Text = destination;
-                if (setup != null)
-                    setup(h);
-                h.Run();
-                return h.Messages;
-            }
-        }
-
         static string[] Names(string folder)
         {
             return Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
@@ -81,9 +50,9 @@ namespace EMLConverterWizard.Tests
         [InlineData(7, ".mht")]
         public void WritesOneMessageFilePerMessageInEachFoldersSubFolder(int option, string extension)
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Assert.Contains(Done, string.Join("|", Export(option, destination, null, "Projects")));
+                Assert.Contains(Done, string.Join("|", Harness.Export(option, destination, null, "Projects")));
                 string projects = Path.Combine(destination, "Root", "Projects"), milestones = Path.Combine(projects, "2024");
                 Assert.Equal(new[] { "Design review_14-6-2024", "Estimate_22-7-2024", "Project kickoff_6-5-2024" }.Select(n => n + extension), Names(projects));
                 Assert.Equal(new[] { "Milestone 1_1-8-2024" + extension, "Milestone 2_9-9-2024" + extension }, Names(milestones));
@@ -102,9 +71,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void WritesHtmlPagesWithTheHeaderLinesAndAttachmentNames()
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Assert.Contains(Done, string.Join("|", Export(6, destination, null, "INBOX")));
+                Assert.Contains(Done, string.Join("|", Harness.Export(6, destination, null, "INBOX")));
                 string inbox = Path.Combine(destination, "Root", "INBOX");
                 Assert.Equal(new[] { "Invoice 42_20-11-2024.html", "Lunch on Friday__9-12-2024.html", "Meeting notes_12-11-2024.html",
                     "Quarterly report_4-11-2024.html", "Team photo_2-12-2024.html" }, Names(inbox));
@@ -122,9 +91,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void WritesOneMboxFilePerFolder()
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Assert.Contains(Done, string.Join("|", Export(4, destination, null, "Drafts", "2024")));
+                Assert.Contains(Done, string.Join("|", Harness.Export(4, destination, null, "Drafts", "2024")));
                 Assert.Equal(new[] { "Draft: budget", "Draft: offsite" },
                     Mbox(Path.Combine(destination, "Root", "Drafts", "Drafts.mbox")).Select(m => m.Subject));
                 Assert.Equal(new[] { "Milestone 1", "Milestone 2" },
@@ -136,7 +105,7 @@ namespace EMLConverterWizard.Tests
         static void WithApplicationData(Action<string> test)
         {
             string before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            InNewFolder(config =>
+            Harness.InNewFolder(config =>
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
                 try
@@ -158,7 +127,7 @@ namespace EMLConverterWizard.Tests
                 string profile = Path.Combine(config, "Thunderbird", "Profiles", "x1y2z3.default");
                 string local = Path.Combine(profile, "Mail", "Local Folders");
                 Directory.CreateDirectory(local);
-                Assert.Contains(Done, string.Join("|", Export(14, null, null, "Drafts", "2024")));
+                Assert.Contains(Done, string.Join("|", Harness.Export(14, null, null, "Drafts", "2024")));
                 string top = Directory.GetFiles(local).Single();
                 Assert.StartsWith("GoDaddy ", Path.GetFileName(top));
                 string root = Path.Combine(top + ".sbd", "Root.sbd");
@@ -202,9 +171,9 @@ namespace EMLConverterWizard.Tests
         [InlineData(9, "1", "2")]
         public void NamesTheFilesByTheChosenPattern(int pattern, string first, string second)
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Export(2, destination, h => h.Field<ComboBox>("folderComboBox2").SelectedIndex = pattern, "Drafts");
+                Harness.Export(2, destination, h => h.Field<ComboBox>("folderComboBox2").SelectedIndex = pattern, "Drafts");
                 Assert.Equal(new[] { first + ".eml", second + ".eml" }, Names(Path.Combine(destination, "Root", "Drafts")));
             });
         }
@@ -212,7 +181,7 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void ExportingAgainAddsTheMessageNumberToTakenNames()
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
                 using (Harness h = new Harness())
                 {
@@ -237,9 +206,9 @@ namespace EMLConverterWizard.Tests
         [InlineData("report", "alice", "", "2024-12-01", "2024-12-31", "")]
         public void TheAdvancedFiltersKeepOnlyMatchingMessages(string subject, string from, string to, string start, string end, string kept)
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Export(2, destination, h =>
+                Harness.Export(2, destination, h =>
                 {
                     h.Field<CheckBox>("advancedCheckBox").Checked = true;
                     h.Field<CheckBox>("exportCheckBox").Checked = subject.Length > 0;
@@ -266,10 +235,10 @@ namespace EMLConverterWizard.Tests
         [InlineData("enableLogCheckBox", "Please enter the Address Info.")]
         public void AnEmptyFilterFieldWarnsAndExportsNothing(string filter, string warning)
         {
-            InNewFolder(folder =>
+            Harness.InNewFolder(folder =>
             {
                 string destination = Path.Combine(folder, "Export");
-                List<string> messages = Export(2, destination, h =>
+                List<string> messages = Harness.Export(2, destination, h =>
                 {
                     h.Field<CheckBox>("advancedCheckBox").Checked = true;
                     h.Field<CheckBox>(filter).Checked = true;
@@ -282,9 +251,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void TheDemoStopsAt25MessagesAFolder()
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
-                Assert.Contains(Done, string.Join("|", Export(2, destination, null, "Archive", "Drafts")));
+                Assert.Contains(Done, string.Join("|", Harness.Export(2, destination, null, "Archive", "Drafts")));
                 Assert.Equal(25, Names(Path.Combine(destination, "Root", "Archive")).Length);
                 Assert.Equal(2, Names(Path.Combine(destination, "Root", "Drafts")).Length);
             });
@@ -293,7 +262,7 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void TheExportButtonStopsARunningExport()
         {
-            InNewFolder(destination =>
+            Harness.InNewFolder(destination =>
             {
                 using (Harness h = new Harness())
                 {

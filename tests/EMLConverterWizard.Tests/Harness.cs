@@ -142,6 +142,37 @@ namespace EMLConverterWizard.Tests
             Pump(300);
         }
 
+        // Runs a test with a fresh temp folder and deletes it afterwards.
+        public static void InNewFolder(Action<string> test)
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                test(folder);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        // Signs in, ticks the folders, picks the option, types the destination, lets setup set the rest and exports.
+        public static List<string> Export(int option, string destination, Action<Harness> setup, params string[] folders)
+        {
+            using (Harness h = new Harness())
+            {
+                h.ScanFolders();
+                h.Choose(option, folders);
+                if (destination != null)
+                    h.Field<TextBox>("directoryTextBox").Text = destination;
+                if (setup != null)
+                    setup(h);
+                h.Run();
+                return h.Messages;
+            }
+        }
+
         // Message boxes are answered as soon as their own thread is idle, or else by the closer thread.
         void OnIdle(object sender, EventArgs e)
         {

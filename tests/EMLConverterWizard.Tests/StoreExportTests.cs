@@ -16,9 +16,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void PstHoldsTheTickedFoldersWithTheirMessages()
         {
-            InTempFolder(dir =>
+            Harness.InNewFolder(dir =>
             {
-                Export(0, dir + "/backup.pst", "Drafts", "2024");
+                Harness.Export(0, dir + "/backup.pst", null, "Drafts", "2024");
                 using (ZipArchive pst = new ZipArchive(File.OpenRead(dir + "/backup.pst")))
                 {
                     string[] subjects = { "Draft: budget", "Draft: offsite", "Milestone 1", "Milestone 2" };
@@ -42,9 +42,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void LotusNotesDatabaseHoldsOneDocumentPerMessageUnderItsFolder()
         {
-            InTempFolder(dir =>
+            Harness.InNewFolder(dir =>
             {
-                Export(12, dir + "/backup.nsf", "Sent");
+                Harness.Export(12, dir + "/backup.nsf", null, "Sent");
                 string database = dir + "/backup.nsf/";
                 Assert.Equal(new[] { "database.txt" }, Directory.GetFiles(database).Select(Path.GetFileName));
                 string[] documents = Directory.GetFiles(database + "Root/Sent", "*.txt").OrderBy(f => f).ToArray();
@@ -58,9 +58,9 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void ZimbraKeepsTheEmlFilesUnderItsFolderAndWritesNoArchiveWhileLocked()
         {
-            InTempFolder(dir =>
+            Harness.InNewFolder(dir =>
             {
-                Export(13, dir, "Drafts");
+                Harness.Export(13, dir, null, "Drafts");
                 // Every file written: the EML files and no .tgz.
                 string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f).ToArray();
                 Assert.Equal(new[] { "/Zimbra/Root/Drafts/Draft_ budget_10-12-2024.eml", "/Zimbra/Root/Drafts/Draft_ offsite_11-12-2024.eml" },
@@ -75,14 +75,14 @@ namespace EMLConverterWizard.Tests
         [InlineData(18)]
         public void Office365AndExchangeGetTheDatedFolderTheTickedFoldersAndTheirMessages(int option)
         {
-            InTempFolder(dir =>
+            Harness.InNewFolder(dir =>
             {
                 string root = Environment.GetEnvironmentVariable("EWS_MAILBOX_ROOT");
                 Environment.SetEnvironmentVariable("EWS_MAILBOX_ROOT", dir);
                 DateTime start = DateTime.Now;
                 try
                 {
-                    Export(option, null, "Drafts", "Sent");
+                    Harness.Export(option, null, TypeAccount, "Drafts", "Sent");
                 }
                 finally
                 {
@@ -99,37 +99,11 @@ namespace EMLConverterWizard.Tests
             });
         }
 
-        // Exports the ticked folders to the destination a user types (a file path for PST and Notes), or, without
-        // one, into the mailbox whose address and password the user types (Office 365, Exchange).
-        static void Export(int option, string destination, params string[] folders)
+        // Types the address and password of the target mailbox (Office 365, Exchange).
+        static void TypeAccount(Harness h)
         {
-            using (Harness h = new Harness())
-            {
-                h.ScanFolders();
-                h.Choose(option, folders);
-                if (destination != null)
-                    h.Field<TextBox>("directoryTextBox").Text = destination;
-                else
-                {
-                    h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
-                    h.Field<TextBox>("passwordTextBox").Text = "backuppass";
-                }
-                h.Run();
-            }
-        }
-
-        static void InTempFolder(Action<string> test)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "stores-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                test(dir);
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
+            h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
+            h.Field<TextBox>("passwordTextBox").Text = "backuppass";
         }
 
         static byte[] Read(ZipArchiveEntry entry)
