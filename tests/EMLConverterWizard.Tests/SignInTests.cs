@@ -84,15 +84,8 @@ namespace EMLConverterWizard.Tests
         public void MigratesTheTickedFoldersIntoTheMailProvider(int option, string user, string account)
         {
             Mailbox.Empty(account);
-            using (Harness h = new Harness())
-            {
-                h.ScanFolders();
-                h.Choose(option, "INBOX", "Projects");
-                h.Field<TextBox>("hostTextBox").Text = user;
-                h.Field<TextBox>("passwordTextBox").Text = "backuppass";
-                h.Run();
-                Assert.True(h.WaitForMessage("Backup successfully", 10));
-            }
+            List<string> messages = Harness.Export(option, null, h => Type(h, user, null), "INBOX", "Projects");
+            Assert.Contains(messages, m => m.StartsWith("Backup successfully"));
             Dictionary<string, int> folders = Mailbox.Folders(account);
             Assert.Equal(5, folders.Single(f => f.Key.EndsWith("/owner@example.com/Root/INBOX")).Value);
             Assert.Equal(3, folders.Single(f => f.Key.EndsWith("/owner@example.com/Root/Projects")).Value);
@@ -103,14 +96,7 @@ namespace EMLConverterWizard.Tests
         public void MigratesIntoTheOutlookComLikeMailboxWithFlattenedFolderNames()
         {
             Mailbox.Empty("backup@outlook.com");
-            using (Harness h = new Harness())
-            {
-                h.ScanFolders();
-                h.Choose(20, "2024");
-                h.Field<TextBox>("hostTextBox").Text = "backup";
-                h.Field<TextBox>("passwordTextBox").Text = "backuppass";
-                h.Run();
-            }
+            Harness.Export(20, null, h => Type(h, "backup", null), "2024");
             Dictionary<string, int> folders = Mailbox.Folders("backup@outlook.com");
             Assert.Equal(2, folders.Single(f => f.Key != "INBOX").Value);
             Assert.DoesNotContain('/', folders.Single(f => f.Key != "INBOX").Key);
@@ -120,16 +106,11 @@ namespace EMLConverterWizard.Tests
         public void MigratesIntoAnyImapServerByHostAndPort()
         {
             Mailbox.Empty("backup@example.org");
-            using (Harness h = new Harness())
+            Harness.Export(21, null, h =>
             {
-                h.ScanFolders();
-                h.Choose(21, "Sent");
                 Assert.Equal("993", h.Field<TextBox>("exportPathTextBox").Text);
-                h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
-                h.Field<TextBox>("passwordTextBox").Text = "backuppass";
-                h.Field<TextBox>("logTextBox").Text = "mail.example.org";
-                h.Run();
-            }
+                Type(h, "backup@example.org", "mail.example.org");
+            }, "Sent");
             Assert.Equal(3, Mailbox.Folders("backup@example.org").Single(f => f.Key.EndsWith("/Root/Sent")).Value);
         }
 
@@ -157,15 +138,16 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void AnyImapServerWarnsOfAnEmptyHost()
         {
-            using (Harness h = new Harness())
-            {
-                h.ScanFolders();
-                h.Choose(21, "INBOX");
-                h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
-                h.Field<TextBox>("passwordTextBox").Text = "backuppass";
-                h.Run();
-                Assert.Contains(Harness.Text(14506), h.Messages);
-            }
+            Assert.Contains(Harness.Text(14506), Harness.Export(21, null, h => Type(h, "backup@example.org", ""), "INBOX"));
+        }
+
+        // Types the target account as a user does: address, password and, for any IMAP server, the host.
+        static void Type(Harness h, string user, string host)
+        {
+            h.Field<TextBox>("hostTextBox").Text = user;
+            h.Field<TextBox>("passwordTextBox").Text = "backuppass";
+            if (host != null)
+                h.Field<TextBox>("logTextBox").Text = host;
         }
     }
 }
