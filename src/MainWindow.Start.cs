@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Storage.Mbox;
@@ -201,24 +200,11 @@ namespace EMLConverterWizard
             }
         }
 
-        // this function reads the registration that Register.exe leaves; without it the program runs as the demo.
+        // this function keeps the demo on whatever the registry holds: the registration is Register.exe's to check, which this build lacks.
         private void CheckRegistryAuth()
         {
             isOfficeInstalled = true;
             processArguments = Environment.MachineName;
-            try
-            {
-                RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\" + messageCaption);
-                if (key != null)
-                {
-                    object value = key.GetValue("RegistrationKey");
-                    isOfficeInstalled = (value == null) || (value.ToString().Trim().Length == 0);
-                    key.Close();
-                }
-            }
-            catch
-            {
-            }
         }
 
         private void MainWindow_DragEnter(object sender, DragEventArgs e)

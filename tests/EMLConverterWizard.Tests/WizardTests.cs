@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace EMLConverterWizard.Tests
@@ -66,11 +67,23 @@ namespace EMLConverterWizard.Tests
         [Fact]
         public void ActivateWithoutTheRegistrationToolStaysTheDemo()
         {
-            using (Harness h = new Harness())
+            // A registration value written before the start and before Activate must not end the demo.
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\GoDaddy Email Backup Wizard");
+            key.SetValue("RegistrationKey", "not-a-key");
+            try
             {
-                h.Click("resumeButton");
-                Assert.True(h.Field<bool>("isOfficeInstalled"));
-                Assert.Equal(22, h.Field<ComboBox>("folderComboBox").Items.Count);
+                using (Harness h = new Harness())
+                {
+                    Assert.True(h.Field<bool>("isOfficeInstalled"));
+                    h.Click("resumeButton");
+                    Assert.True(h.Field<bool>("isOfficeInstalled"));
+                    Assert.Equal(22, h.Field<ComboBox>("folderComboBox").Items.Count);
+                }
+            }
+            finally
+            {
+                key.DeleteValue("RegistrationKey", false);
+                key.Close();
             }
         }
 
