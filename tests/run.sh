@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build tests/EMLConverterWizard.Tests -nologo -v q
 bash stubs/mailserver.sh
-export MONO_IOMAP=all PATH="$PWD/stubs:$PATH" LANG=C.UTF-8
+export MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled PATH="$PWD/stubs:$PATH" LANG=C.UTF-8
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 set +e
 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
