@@ -21,6 +21,25 @@ namespace EMLConverterWizard.Tests
         readonly Thread closer;
         volatile bool running = true;
 
+        // Mono's modal dialogs disable every open form, other threads' too: an export thread's message box then
+        // repaints the window while the window's own thread paints it, which corrupts libgdiplus's memory. Windows
+        // leaves other threads' windows alone, so the window is kept out of Mono's list of open forms. Mono also
+        // shares one hover timer between threads, which message boxes opening under the pointer (Xvfb puts it in
+        // the middle of the screen) start and stop at once: the pointer goes to a corner that no window covers.
+        static Harness()
+        {
+            Cursor.Position = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
+            BindingFlags hidden = BindingFlags.Static | BindingFlags.NonPublic;
+            MethodInfo remove = typeof(Application).GetMethod("RemoveForm", hidden);
+            EventInfo added = typeof(Application).GetEvent("FormAdded", hidden);
+            if (remove != null && added != null)
+                added.GetAddMethod(true).Invoke(null, new object[] { new EventHandler((form, e) =>
+                {
+                    if (form is MainWindow)
+                        remove.Invoke(null, new object[] { form });
+                }) });
+        }
+
         public Harness()
         {
             closer = new Thread(CloseMessageBoxes);
