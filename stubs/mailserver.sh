@@ -2,7 +2,8 @@
 # Stand-in for the mail servers (GoDaddy, Gmail, G Suite, Yahoo, Outlook.com, any IMAP server):
 # Debian's Dovecot on 127.0.0.1:993 (imaps), its certificate from a local CA that the machine and
 # Mono trust, the providers' IMAP host names pointed at 127.0.0.1 in /etc/hosts, and test accounts:
-#   owner@example.com / ownerpass   GoDaddy source: INBOX, Sent, Drafts, Archive (28), Projects, Projects/2024
+#   owner@example.com / ownerpass   GoDaddy source: INBOX, Sent, Drafts, Archive (28), Projects, Projects/2024,
+#                                   Undated (a message without a Date header)
 #   backup@gmail.com, backup@yahoo.com, backup@outlook.com, backup@example.org / backuppass   empty targets
 # Run as root; each run resets the mailboxes and (re)starts Dovecot. Re-running is safe.
 set -e
@@ -184,7 +185,11 @@ msg Projects "2024-06-14 13:40" "$A" "$O, $B" "Design review" html
 msg Projects "2024-07-22 15:15" "$C" "$O" "Estimate" attach
 msg Projects/2024 "2024-08-01 10:30" "$A" "$O" "Milestone 1" inline
 msg Projects/2024 "2024-09-09 12:00" "$C" "$O" "Milestone 2" plain "$B"
-printf '%s\n' Sent Drafts Archive Projects Projects/2024 > "$M/subscriptions"
+# A message without a Date header: only its Received header tells when it came.
+mkdir -p "$M/Undated"/{cur,new,tmp}
+printf 'Received: from mx.example.net by imap.secureserver.net; Tue, 5 Mar 2024 14:20:33 +0000\nFrom: %s\nTo: %s\nSubject: No date\nMessage-ID: <nodate@example.com>\n\nSent without a Date header.\n' \
+  "$B" "$O" > "$M/Undated/cur/1709648433.M99P$$.stub:2,S"
+printf '%s\n' Sent Drafts Archive Projects Projects/2024 Undated > "$M/subscriptions"
 chown -R vmail:vmail "$STATE/mail"
 
 # 8. Start Dovecot and wait for port 993.

@@ -520,6 +520,8 @@ namespace EMLConverterWizard
                                 }
                                 catch (Exception)
                                 {
+                                    TopMostMessageBox.Show(StringTable.DecodeString(20600) + strCurrentFolder, messageCaption);
+                                    continue;
                                 }
                             }
                             else if (iSavingType == 12)
@@ -706,6 +708,7 @@ namespace EMLConverterWizard
                                 ImapMessageInfoCollection items = msgPageInfo.Items;
                                 int i = 0;
                                 int iNoConverted = 0;
+                                int iNoFiltered = 0;
                                 while (true)
                                 {
                                     if (isConverting || (isOfficeInstalled && iNoConverted >= 25))
@@ -874,7 +877,7 @@ namespace EMLConverterWizard
                                                                     }
                                                                     else
                                                                     {
-                                                                        str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.Date.ToString() + StringTable.DecodeString(18566);
+                                                                        str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.ToString() + StringTable.DecodeString(18566);
                                                                     }
                                                                 }
                                                             }
@@ -885,7 +888,7 @@ namespace EMLConverterWizard
                                                             {
                                                                 if (msgfile3.From.ToString().Length > 0)
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18587) + msgfile3.From.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18587) + System.Net.WebUtility.HtmlEncode(msgfile3.From.ToString()) + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                             catch
@@ -894,7 +897,7 @@ namespace EMLConverterWizard
                                                             try
                                                             {
                                                                 if (msgfile3.To.ToString().Length > 0)
-                                                                    str_Bcc += StringTable.DecodeString(18608) + msgfile3.To.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18608) + System.Net.WebUtility.HtmlEncode(msgfile3.To.ToString()) + StringTable.DecodeString(18566);
                                                             }
                                                             catch
                                                             {
@@ -903,7 +906,7 @@ namespace EMLConverterWizard
                                                             {
                                                                 if (msgfile3.CC.Count > 0)
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18625) + msgfile3.CC.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18625) + System.Net.WebUtility.HtmlEncode(msgfile3.CC.ToString()) + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                             catch
@@ -912,7 +915,7 @@ namespace EMLConverterWizard
                                                             try
                                                             {
                                                                 if (msgfile3.Bcc.Count > 0)
-                                                                    str_Bcc += StringTable.DecodeString(18642) + msgfile3.Bcc.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18642) + System.Net.WebUtility.HtmlEncode(msgfile3.Bcc.ToString()) + StringTable.DecodeString(18566);
                                                             }
                                                             catch
                                                             {
@@ -921,7 +924,7 @@ namespace EMLConverterWizard
                                                             {
                                                                 if (msgfile3.Subject.ToString().Length > 0)
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18661) + msgfile3.Subject.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18661) + System.Net.WebUtility.HtmlEncode(msgfile3.Subject.ToString()) + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                             catch
@@ -929,7 +932,7 @@ namespace EMLConverterWizard
                                                             }
                                                             if (strFilenames.Length > 0)
                                                             {
-                                                                str_Bcc += StringTable.DecodeString(18688) + strFilenames.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18688) + System.Net.WebUtility.HtmlEncode(strFilenames.ToString()) + StringTable.DecodeString(18566);
                                                             }
                                                             str_Bcc += StringTable.DecodeString(18721);
                                                             str_Bcc += Encoding.UTF8.GetString(byte_Original);
@@ -1036,7 +1039,7 @@ namespace EMLConverterWizard
                                                                 }
                                                                 else
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.Date.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.ToString() + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                         }
@@ -1046,7 +1049,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.From.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18587) + msgfile3.From.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18587) + System.Net.WebUtility.HtmlEncode(msgfile3.From.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1054,7 +1057,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.To.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18608) + msgfile3.To.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18608) + System.Net.WebUtility.HtmlEncode(msgfile3.To.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1062,7 +1065,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.CC.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18625) + msgfile3.CC.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18625) + System.Net.WebUtility.HtmlEncode(msgfile3.CC.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1070,7 +1073,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Bcc.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18642) + msgfile3.Bcc.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18642) + System.Net.WebUtility.HtmlEncode(msgfile3.Bcc.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1078,14 +1081,14 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Subject.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18661) + msgfile3.Subject.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18661) + System.Net.WebUtility.HtmlEncode(msgfile3.Subject.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
                                                         }
                                                         if (strFilenames.Length > 0)
                                                         {
-                                                            str_Bcc += StringTable.DecodeString(18688) + strFilenames.ToString() + StringTable.DecodeString(18566);
+                                                            str_Bcc += StringTable.DecodeString(18688) + System.Net.WebUtility.HtmlEncode(strFilenames.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         str_Bcc += StringTable.DecodeString(18721);
                                                         str_Bcc += Encoding.UTF8.GetString(byte_Original);
@@ -1150,51 +1153,60 @@ namespace EMLConverterWizard
                                                         }
                                                         string strStampedPdf = folderPath + StringTable.DecodeString(2749) + StringTable.DecodeString(18785) + StringTable.DecodeString(18767);
                                                         PdfReader reader = new PdfReader(strPdfTarget);
-                                                        FileStream fsStamped = new FileStream(strStampedPdf, FileMode.Create);
-                                                        PdfStamper stamper = new PdfStamper(reader, fsStamped);
-                                                        PdfWriter writer = stamper.Writer;
-                                                        foreach (MapiAttachment attachment in msg3.Attachments)
+                                                        FileStream fsStamped = null;
+                                                        try
                                                         {
-                                                            string fileName = string.Empty;
-                                                            if (attachment.LongFileName != null)
-                                                                fileName = attachment.LongFileName;
-                                                            else if (attachment.DisplayName != null)
-                                                                fileName = attachment.DisplayName;
-                                                            else if (attachment.FileName != null)
-                                                                fileName = attachment.FileName;
-                                                            try
+                                                            fsStamped = new FileStream(strStampedPdf, FileMode.Create);
+                                                            PdfStamper stamper = new PdfStamper(reader, fsStamped);
+                                                            PdfWriter writer = stamper.Writer;
+                                                            foreach (MapiAttachment attachment in msg3.Attachments)
                                                             {
-                                                                if (fileName != null)
+                                                                string fileName = string.Empty;
+                                                                if (attachment.LongFileName != null)
+                                                                    fileName = attachment.LongFileName;
+                                                                else if (attachment.DisplayName != null)
+                                                                    fileName = attachment.DisplayName;
+                                                                else if (attachment.FileName != null)
+                                                                    fileName = attachment.FileName;
+                                                                try
                                                                 {
-                                                                    fileName = GetAttachmentFileName(fileName);
-                                                                    attachment.Save(folderPath + '\\' + fileName);
-                                                                    string strAttachmentPath = folderPath + '\\' + fileName;
-                                                                    PdfFileSpecification fileSpec = PdfFileSpecification.FileEmbedded(writer, strAttachmentPath, strAttachmentPath, null);
-                                                                    writer.AddFileAttachment(strAttachmentPath, fileSpec);
-                                                                    if (File.Exists(strAttachmentPath)) File.Delete(strAttachmentPath);
+                                                                    if (fileName != null)
+                                                                    {
+                                                                        fileName = GetAttachmentFileName(fileName);
+                                                                        attachment.Save(folderPath + '\\' + fileName);
+                                                                        string strAttachmentPath = folderPath + '\\' + fileName;
+                                                                        PdfFileSpecification fileSpec = PdfFileSpecification.FileEmbedded(writer, strAttachmentPath, strAttachmentPath, null);
+                                                                        writer.AddFileAttachment(strAttachmentPath, fileSpec);
+                                                                        if (File.Exists(strAttachmentPath)) File.Delete(strAttachmentPath);
+                                                                    }
+                                                                }
+                                                                catch
+                                                                {
                                                                 }
                                                             }
-                                                            catch
+                                                            if (isOfficeInstalled)
                                                             {
+                                                                for (int nPage = 1; nPage <= reader.NumberOfPages; nPage++)
+                                                                {
+                                                                    iTextSharp.text.Rectangle pageSize = reader.GetPageSizeWithRotation(nPage);
+                                                                    PdfContentByte content = stamper.GetUnderContent(nPage);
+                                                                    content.SetFontAndSize(BaseFont.CreateFont(StringTable.DecodeString(18796), StringTable.DecodeString(18825), false), 25f);
+                                                                    PdfGState gState = new PdfGState();
+                                                                    gState.FillOpacity = 0.4f;
+                                                                    content.SetGState(gState);
+                                                                    content.SetColorFill(iTextSharp.text.BaseColor.Blue);
+                                                                    content.BeginText();
+                                                                    content.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, StringTable.DecodeString(18838), pageSize.Width / 2f, pageSize.Height / 2f, 45f);
+                                                                    content.EndText();
+                                                                }
                                                             }
+                                                            stamper.Close();
                                                         }
-                                                        if (isOfficeInstalled)
+                                                        finally
                                                         {
-                                                            for (int nPage = 1; nPage <= reader.NumberOfPages; nPage++)
-                                                            {
-                                                                iTextSharp.text.Rectangle pageSize = reader.GetPageSizeWithRotation(nPage);
-                                                                PdfContentByte content = stamper.GetUnderContent(nPage);
-                                                                content.SetFontAndSize(BaseFont.CreateFont(StringTable.DecodeString(18796), StringTable.DecodeString(18825), false), 25f);
-                                                                PdfGState gState = new PdfGState();
-                                                                gState.FillOpacity = 0.4f;
-                                                                content.SetGState(gState);
-                                                                content.SetColorFill(iTextSharp.text.BaseColor.Blue);
-                                                                content.BeginText();
-                                                                content.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, StringTable.DecodeString(18838), pageSize.Width / 2f, pageSize.Height / 2f, 45f);
-                                                                content.EndText();
-                                                            }
+                                                            reader.Close();
+                                                            if (fsStamped != null) fsStamped.Close();
                                                         }
-                                                        stamper.Close();
                                                         if (File.Exists(strStampedPdf))
                                                         {
                                                             if (File.Exists(strPdfTarget)) File.Delete(strPdfTarget);
@@ -1275,7 +1287,7 @@ namespace EMLConverterWizard
                                                                 }
                                                                 else
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.Date.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.ToString() + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                         }
@@ -1285,7 +1297,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.From.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18587) + msgfile3.From.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18587) + System.Net.WebUtility.HtmlEncode(msgfile3.From.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1293,7 +1305,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.To.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18608) + msgfile3.To.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18608) + System.Net.WebUtility.HtmlEncode(msgfile3.To.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1301,7 +1313,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.CC.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18625) + msgfile3.CC.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18625) + System.Net.WebUtility.HtmlEncode(msgfile3.CC.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1309,7 +1321,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Bcc.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18642) + msgfile3.Bcc.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18642) + System.Net.WebUtility.HtmlEncode(msgfile3.Bcc.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1317,14 +1329,14 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Subject.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18661) + msgfile3.Subject.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18661) + System.Net.WebUtility.HtmlEncode(msgfile3.Subject.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
                                                         }
                                                         if (strFilenames.Length > 0)
                                                         {
-                                                            str_Bcc += StringTable.DecodeString(18688) + strFilenames.ToString() + StringTable.DecodeString(18566);
+                                                            str_Bcc += StringTable.DecodeString(18688) + System.Net.WebUtility.HtmlEncode(strFilenames.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         str_Bcc += StringTable.DecodeString(18721);
                                                         str_Bcc += Encoding.UTF8.GetString(byte_Original);
@@ -1431,7 +1443,7 @@ namespace EMLConverterWizard
                                                                 }
                                                                 else
                                                                 {
-                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.Date.ToString() + StringTable.DecodeString(18566);
+                                                                    str_Bcc += StringTable.DecodeString(18545) + msg.DeliveryTime.ToString() + StringTable.DecodeString(18566);
                                                                 }
                                                             }
                                                         }
@@ -1441,7 +1453,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.From.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18587) + msgfile3.From.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18587) + System.Net.WebUtility.HtmlEncode(msgfile3.From.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1449,7 +1461,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.To.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18608) + msgfile3.To.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18608) + System.Net.WebUtility.HtmlEncode(msgfile3.To.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1457,7 +1469,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.CC.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18625) + msgfile3.CC.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18625) + System.Net.WebUtility.HtmlEncode(msgfile3.CC.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1465,7 +1477,7 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Bcc.Count > 0)
-                                                                str_Bcc += StringTable.DecodeString(18642) + msgfile3.Bcc.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18642) + System.Net.WebUtility.HtmlEncode(msgfile3.Bcc.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
@@ -1473,14 +1485,14 @@ namespace EMLConverterWizard
                                                         try
                                                         {
                                                             if (msgfile3.Subject.ToString().Length > 0)
-                                                                str_Bcc += StringTable.DecodeString(18661) + msgfile3.Subject.ToString() + StringTable.DecodeString(18566);
+                                                                str_Bcc += StringTable.DecodeString(18661) + System.Net.WebUtility.HtmlEncode(msgfile3.Subject.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         catch
                                                         {
                                                         }
                                                         if (strFilenames.Length > 0)
                                                         {
-                                                            str_Bcc += StringTable.DecodeString(18688) + strFilenames.ToString() + StringTable.DecodeString(18566);
+                                                            str_Bcc += StringTable.DecodeString(18688) + System.Net.WebUtility.HtmlEncode(strFilenames.ToString()) + StringTable.DecodeString(18566);
                                                         }
                                                         str_Bcc += StringTable.DecodeString(18721);
                                                         str_Bcc += Encoding.UTF8.GetString(byte_Original);
@@ -1823,6 +1835,8 @@ namespace EMLConverterWizard
                                                     }
                                                 }
                                             }
+                                            else
+                                                iNoFiltered++;
                                         }
                                         catch (Exception)
                                         {
@@ -1862,9 +1876,9 @@ namespace EMLConverterWizard
                                             msgPageInfo = clientImapSource.ListMessagesByPage(cur_page);
                                             while (true)
                                             {
-                                                if (msgPageInfo.NextPage != null)
+                                                if (msgPageInfo.NextPage != null || no_pages >= iNoConverted + iNoFiltered)
                                                 {
-                                                    if (no_pages >= iNoConverted)
+                                                    if (no_pages >= iNoConverted + iNoFiltered)
                                                     {
                                                         bIsFogbuz = false;
                                                         items = msgPageInfo.Items;
@@ -1877,7 +1891,12 @@ namespace EMLConverterWizard
                                                     }
                                                 }
                                                 else
+                                                {
+                                                    // nothing is left after the message that failed
+                                                    bIsFogbuz = false;
+                                                    items = new ImapMessageInfoCollection();
                                                     break;
+                                                }
                                             }
                                         }
                                         catch 
@@ -1918,6 +1937,15 @@ namespace EMLConverterWizard
                 try
                 {
                     clientImapSource.Dispose();
+                }
+                catch
+                {
+                }
+                try
+                {
+                    // a retried append may have replaced the target client: close the one in use
+                    if (clientImapTarget != null)
+                        clientImapTarget.Dispose();
                 }
                 catch
                 {

@@ -78,11 +78,11 @@ namespace EMLConverterWizard.Tests
                 Assert.Equal(new[] { "Invoice 42_20-11-2024.html", "Lunch on Friday__9-12-2024.html", "Meeting notes_12-11-2024.html",
                     "Quarterly report_4-11-2024.html", "Team photo_2-12-2024.html" }, Names(inbox));
                 string invoice = File.ReadAllText(Path.Combine(inbox, "Invoice 42_20-11-2024.html"));
-                foreach (string line in new[] { "Date: 11/20/2024 08:47:00<br>", "From: Carol <carol@example.org><br>",
-                    "To: Owner <owner@example.com><br>", "Subject: Invoice 42<br>", "Attachments: notes-3.txt;<br>", "the file is attached." })
+                foreach (string line in new[] { "Date: 11/20/2024 08:47:00<br>", "From: Carol &lt;carol@example.org&gt;<br>",
+                    "To: Owner &lt;owner@example.com&gt;<br>", "Subject: Invoice 42<br>", "Attachments: notes-3.txt;<br>", "the file is attached." })
                     Assert.Contains(line, invoice);
                 string notes = File.ReadAllText(Path.Combine(inbox, "Meeting notes_12-11-2024.html"));
-                Assert.Contains("Cc: Alice Smith <alice@example.net><br>", notes);
+                Assert.Contains("Cc: Alice Smith &lt;alice@example.net&gt;<br>", notes);
                 Assert.Contains("<h1>Meeting notes</h1>", notes);
                 Assert.DoesNotContain("Attachments:", notes);
             });
@@ -179,6 +179,16 @@ namespace EMLConverterWizard.Tests
         }
 
         [Fact]
+        public void AMessageWithoutADateHeaderIsNamedByTheTimeItWasReceived()
+        {
+            Harness.InNewFolder(destination =>
+            {
+                Harness.Export(2, destination, h => h.Field<ComboBox>("folderComboBox2").SelectedIndex = 5, "Undated");
+                Assert.Equal(new[] { "2024-3-5-1420.eml" }, Names(Path.Combine(destination, "Root", "Undated")));
+            });
+        }
+
+        [Fact]
         public void ExportingAgainAddsTheMessageNumberToTakenNames()
         {
             Harness.InNewFolder(destination =>
@@ -201,7 +211,7 @@ namespace EMLConverterWizard.Tests
         [InlineData("INVOICE", "", "", null, null, "Invoice 42")]
         [InlineData("", "alice", "", null, null, "Quarterly report|Team photo")]
         [InlineData("", "", "Carol", null, null, "Meeting notes")]
-        [InlineData("", "", "", "2024-11-12", "2024-12-02", "Meeting notes|Invoice 42")]
+        [InlineData("", "", "", "2024-11-12", "2024-12-02", "Meeting notes|Invoice 42|Team photo")]
         [InlineData("", "bob", "carol", null, null, "Meeting notes")]
         [InlineData("report", "alice", "", "2024-12-01", "2024-12-31", "")]
         public void TheAdvancedFiltersKeepOnlyMatchingMessages(string subject, string from, string to, string start, string end, string kept)
@@ -245,6 +255,33 @@ namespace EMLConverterWizard.Tests
                 }, "INBOX");
                 Assert.Equal(new[] { warning }, messages);
                 Assert.False(Directory.Exists(destination));
+            });
+        }
+
+        // A folder where a message's file and its numbered name would go makes saving that message fail; the user
+        // continues once and the export goes on after that message: the last one, or one after messages the filter left out.
+        [Theory]
+        [InlineData("", "Lunch on Friday__9-12-2024", 5, "Invoice 42_20-11-2024|Meeting notes_12-11-2024|Quarterly report_4-11-2024|Team photo_2-12-2024")]
+        [InlineData("alice", "Team photo_2-12-2024", 2, "Quarterly report_4-11-2024")]
+        public void ContinuingAfterAMessageThatCannotBeSavedGoesOnAfterIt(string from, string failing, int number, string saved)
+        {
+            Harness.InNewFolder(destination =>
+            {
+                string inbox = Path.Combine(destination, "Root", "INBOX");
+                Directory.CreateDirectory(Path.Combine(inbox, failing + ".msg"));
+                Directory.CreateDirectory(Path.Combine(inbox, number + ".msg"));
+                string question = Harness.Text(19286);
+                List<string> messages = Harness.Export(1, destination, h =>
+                {
+                    int asked = 0;
+                    h.Answer = text => text == question && asked++ == 0 ? DialogResult.Yes : DialogResult.No;
+                    h.Field<CheckBox>("advancedCheckBox").Checked = from.Length > 0;
+                    h.Field<CheckBox>("archiveCheckBox").Checked = from.Length > 0;
+                    h.Field<TextBox>("dateFromTextBox").Text = from;
+                }, "INBOX");
+                Assert.Single(messages, m => m == question);
+                Assert.Contains(Done, string.Join("|", messages));
+                Assert.Equal(saved.Split('|').Select(n => n + ".msg"), Names(inbox));
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -77,17 +78,8 @@ namespace EMLConverterWizard.Tests
         {
             Harness.InNewFolder(dir =>
             {
-                string root = Environment.GetEnvironmentVariable("EWS_MAILBOX_ROOT");
-                Environment.SetEnvironmentVariable("EWS_MAILBOX_ROOT", dir);
                 DateTime start = DateTime.Now;
-                try
-                {
-                    Harness.Export(option, null, TypeAccount, "Drafts", "Sent");
-                }
-                finally
-                {
-                    Environment.SetEnvironmentVariable("EWS_MAILBOX_ROOT", root);
-                }
+                ExportToExchange(dir, option, "Drafts", "Sent");
                 string dated = Directory.GetDirectories(dir + "/backup@example.org").Single();
                 DateTime made = DateTime.ParseExact(Path.GetFileName(dated), "dd-MM-yyyy HH-mm", CultureInfo.InvariantCulture);
                 Assert.InRange(made, start.AddMinutes(-1), DateTime.Now);
@@ -97,6 +89,40 @@ namespace EMLConverterWizard.Tests
                 Assert.Equal(new[] { "Draft: budget", "Draft: offsite", "Re: Quarterly report", "Agenda", "Re: Invoice 42" },
                     messages.Select(m => Regex.Match(File.ReadAllText(m), "^Subject: (.*)$", RegexOptions.Multiline).Groups[1].Value));
             });
+        }
+
+        [Fact]
+        public void AFolderTheMailboxCannotCreateIsReportedAndTheOthersAreSaved()
+        {
+            Harness.InNewFolder(dir =>
+            {
+                // A file where the Drafts folder goes, under the dated folders of this minute and the next two.
+                for (int minute = 0; minute < 3; minute++)
+                {
+                    string root = Path.Combine(dir, "backup@example.org", DateTime.Now.AddMinutes(minute).ToString("dd-MM-yyyy HH-mm"), "owner@example.com", "Root");
+                    Directory.CreateDirectory(root);
+                    File.WriteAllText(Path.Combine(root, "Drafts"), "");
+                }
+                Assert.Contains(Harness.Text(20600) + "Root\\Drafts", ExportToExchange(dir, 18, "Drafts", "Sent"));
+                string[] saved = Directory.GetFiles(dir, "*.eml", SearchOption.AllDirectories);
+                Assert.Equal(3, saved.Length);
+                Assert.All(saved, f => Assert.EndsWith("/Root/Sent", Path.GetDirectoryName(f)));
+            });
+        }
+
+        // Exports the ticked folders into the stand-in Exchange server whose mailboxes are under root; gives the messages shown.
+        static List<string> ExportToExchange(string root, int option, params string[] folders)
+        {
+            string before = Environment.GetEnvironmentVariable("EWS_MAILBOX_ROOT");
+            Environment.SetEnvironmentVariable("EWS_MAILBOX_ROOT", root);
+            try
+            {
+                return Harness.Export(option, null, TypeAccount, folders);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EWS_MAILBOX_ROOT", before);
+            }
         }
 
         // Types the address and password of the target mailbox (Office 365, Exchange).

@@ -180,7 +180,11 @@ namespace EMLConverterWizard
                         return;
                     }
                 }
-                catch { }
+                catch
+                {
+                    TopMostMessageBox.Show("This files requires Microsoft Word in order to carry out the conversion. No suitable version of Microsoft Word was detected.", messageCaption);
+                    return;
+                }
                 ReadFolderStructure(7, null, null, directoryTextBox.Text, "", "", null);
                 try
                 {
@@ -241,7 +245,11 @@ namespace EMLConverterWizard
                         return;
                     }
                 }
-                catch { }
+                catch
+                {
+                    TopMostMessageBox.Show("This files requires Microsoft Word in order to carry out the conversion. No suitable version of Microsoft Word was detected.", messageCaption);
+                    return;
+                }
                 ReadFolderStructure(8, null, null, directoryTextBox.Text, "", "", null);
                 try
                 {
@@ -390,6 +398,7 @@ namespace EMLConverterWizard
         {
             string strFileName;
             int x = strfilename.LastIndexOf(".");
+            if (x < strfilename.LastIndexOfAny(new char[] { '\\', '/' })) x = -1;
             strFileName = x != -1 ? strfilename.Substring(0, x) : strfilename;
             return strFileName;
         }

@@ -136,7 +136,7 @@ namespace EMLConverterWizard
                     numberOfCriteria++;
                     if (subject.Length > 0)
                     {
-                        subject.Trim();
+                        subject = subject.Trim();
                         subject = subject.Replace(':', '_');
                         subject = subject.Replace('*', '_');
                         subject = subject.Replace('?', '_');
@@ -168,7 +168,7 @@ namespace EMLConverterWizard
                     numberOfCriteria++;
                     if (sender.Length > 0)
                     {
-                        sender.Trim();
+                        sender = sender.Trim();
                         sender = sender.Replace(':', '_');
                         sender = sender.Replace('*', '_');
                         sender = sender.Replace('?', '_');
@@ -200,7 +200,7 @@ namespace EMLConverterWizard
                     numberOfCriteria++;
                     if (sendee.Length > 0)
                     {
-                        sendee.Trim();
+                        sendee = sendee.Trim();
                         sendee = sendee.Replace(':', '_');
                         sendee = sendee.Replace('*', '_');
                         sendee = sendee.Replace('?', '_');
@@ -240,7 +240,7 @@ namespace EMLConverterWizard
                     {
                         DateTime end = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day);
                         dateComparison = DateTime.Compare(recTime, end);
-                        if (dateComparison < 0)
+                        if (dateComparison <= 0)
                         {
                             numberCriteriaMatching++;
                         }
@@ -279,7 +279,7 @@ namespace EMLConverterWizard
                 if (mm.Subject.ToString().Length > 0)
                 {
                     subject = mm.Subject.ToString();
-                    subject.Trim();
+                    subject = subject.Trim();
                     subject = subject.Replace(':', '_');
                     subject = subject.Replace('*', '_');
                     subject = subject.Replace('?', '_');
@@ -299,7 +299,7 @@ namespace EMLConverterWizard
                 if (mm.From.ToString().Length > 0)
                 {
                     from = mm.From.ToString();
-                    from.Trim();
+                    from = from.Trim();
                     from = from.Replace(':', '_');
                     from = from.Replace('*', '_');
                     from = from.Replace('?', '_');
@@ -331,9 +331,9 @@ namespace EMLConverterWizard
                     day = mi.DeliveryTime.Date.Day.ToString();
                     month = mi.DeliveryTime.Date.Month.ToString();
                     year = mi.DeliveryTime.Date.Year.ToString();
-                    hour = mi.DeliveryTime.Date.Hour.ToString();
-                    minute = mi.DeliveryTime.Date.Minute.ToString();
-                    second = mi.DeliveryTime.Date.Second.ToString();
+                    hour = mi.DeliveryTime.Hour.ToString();
+                    minute = mi.DeliveryTime.Minute.ToString();
+                    second = mi.DeliveryTime.Second.ToString();
                 }
             }
             catch { }
@@ -428,7 +428,7 @@ namespace EMLConverterWizard
                     }
 
                 }
-                catch { }
+                catch { isConverting = true; }
 
                 string theProgressText;
                 if (isConverting == true)
