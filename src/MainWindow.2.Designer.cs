@@ -108,7 +108,7 @@ namespace EMLConverterWizard
                             {
                                 childNode.Tag = directoryPath;
 
-                                if (subDirectory.GetDirectories() != null)
+                                if (subDirectory.GetDirectories().Length > 0)
                                     childNode.Nodes.Add(null, StringTable.DecodeString(9857), 2, 2);
 
                             }

@@ -179,6 +179,7 @@ namespace EMLConverterWizard
                                         string strDate = currentTime.ToString("dd-MM-yyyy HH-mm-ss");
                                         logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate;
                                         FileStream fs1 = File.Create(logFilePath);
+                                        fs1.Close();
                                         logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate + StringTable.DecodeString(3016);
                                         Directory.CreateDirectory(logFilePath);
                                         directoryTextBox.Text = logFilePath;
@@ -306,7 +307,8 @@ namespace EMLConverterWizard
                 {
                     ShowAuthStatus(0);
 
-                    oImap.Dispose();
+                    if (oImap != null)
+                        oImap.Dispose();
                     oImap = new ImapClient(StringTable.DecodeString(3145), 993, folderSuffix, exchangeUrl);
                     oImap.Timeout = 10000;
                     oImap.ConnectionTimeout = 10000;
@@ -323,7 +325,8 @@ namespace EMLConverterWizard
                     {
                         ShowAuthStatus(0);
 
-                        oImap.Dispose();
+                        if (oImap != null)
+                            oImap.Dispose();
                         oImap = new ImapClient(StringTable.DecodeString(3202), 993, folderSuffix, exchangeUrl);
                         oImap.Timeout = 10000;
                         oImap.ConnectionTimeout = 10000;
@@ -336,6 +339,13 @@ namespace EMLConverterWizard
                     }
                     catch
                     {
+                        try
+                        {
+                            oImap.Dispose();
+                        }
+                        catch
+                        {
+                        }
                         ShowAuthStatus(-1);
                         MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
                         MessageBox.Show("Invalid[Username/Password] or Control panel link", messageCaption, Messagebuttons, MessageBoxIcon.Warning);

@@ -93,11 +93,11 @@ namespace EMLConverterWizard
 				string dest = directoryTextBox.Text.Trim();
 				if(15 == exportedCount )
 				{
-					strMsg += "Backup successfully saved at " + dest;
+					strMsg += "\n" + dest;
 				}
 				else
 				{
-					strMsg += "Backup successfully saved in " + dest;
+					strMsg += "\n" + dest;
 				}
 				
 				ResetFormState();
@@ -132,7 +132,7 @@ namespace EMLConverterWizard
 				else
 					strMsg = "Backup successfully saved in ";
 				
-				strMsg += "Backup successfully saved in " + directoryTextBox.Text.Trim();
+				strMsg += "\n" + directoryTextBox.Text.Trim();
 				
 				string destFolder = string.Empty;
 				
@@ -148,7 +148,9 @@ namespace EMLConverterWizard
 				if(isOfficeInstalled)
 				{
 					strMsg = "do you want to view the converted results now?";
-					System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strMsg, messageCaption);
+					System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strMsg, messageCaption, MessageBoxButtons.YesNo);
+					if(result != DialogResult.Yes)
+						destFolder = string.Empty;
 				}
 				if(Directory.Exists(destFolder))
 				{

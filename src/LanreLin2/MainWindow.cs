@@ -154,6 +154,7 @@ namespace EMLConverterWizard
                 }
                 catch
                 {
+                    Client = null;
 
                     if (Client == null)
                     {
@@ -356,7 +357,8 @@ namespace EMLConverterWizard
                 {
                     try
                     {
-                        imapClient.Dispose();
+                        if (imapClient != null)
+                            imapClient.Dispose();
 
                         imapClient = new ImapClient(imapHost, imapPort, imapUserName, archivePath);
                         imapClient.Timeout = 15000;
@@ -375,6 +377,11 @@ namespace EMLConverterWizard
                     }
                     catch
                     {
+                        try
+                        {
+                            imapClient.Dispose();
+                        }
+                        catch { }
                         directoryTextBox.Text = string.Empty;
                         viewMsgBox = MessageBoxButtons.OK;
 

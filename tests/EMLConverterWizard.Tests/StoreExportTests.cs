@@ -110,6 +110,17 @@ namespace EMLConverterWizard.Tests
             });
         }
 
+        [Fact]
+        public void AMailboxThatCannotBeLookedUpIsReportedAndNothingIsExported()
+        {
+            Harness.InNewFolder(dir =>
+            {
+                string root = Path.Combine(dir, "mailboxes");
+                File.WriteAllText(root, "");
+                Assert.Equal(new[] { Harness.Text(13655) }, ExportToExchange(root, 15, "Drafts"));
+            });
+        }
+
         // Exports the ticked folders into the stand-in Exchange server whose mailboxes are under root; gives the messages shown.
         static List<string> ExportToExchange(string root, int option, params string[] folders)
         {
