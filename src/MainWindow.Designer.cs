@@ -756,7 +756,7 @@ namespace EMLConverterWizard
 			this.folderComboBox.Name = StringResources.StringTable.DecodeString(6483);
 			this.folderComboBox.Size = new System.Drawing.Size(595, 26);
 			this.folderComboBox.TabIndex = 0;
-			this.folderComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplyWizardStep);
+			this.folderComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplySavingOption);
 			// 
 			// directoryTextBox
 			// 
@@ -1164,7 +1164,7 @@ namespace EMLConverterWizard
 			this.helpLink.TabIndex = 21;
 			this.helpLink.TabStop = true;
 			this.helpLink.Text = StringResources.StringTable.DecodeString(3638);
-			this.helpLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnThirdLinkOpened);
+			this.helpLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnHelpLinkOpened);
 			// 
 			// accountLabel
 			// 
@@ -1188,7 +1188,7 @@ namespace EMLConverterWizard
 			this.accountLink.TabIndex = 19;
 			this.accountLink.TabStop = true;
 			this.accountLink.Text = StringResources.StringTable.DecodeString(8594);
-			this.accountLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnSecondLinkOpened);
+			this.accountLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnSupportLinkOpened);
 			// 
 			// serverLabel
 			// 
@@ -1212,7 +1212,7 @@ namespace EMLConverterWizard
 			this.serverLink.TabIndex = 15;
 			this.serverLink.TabStop = true;
 			this.serverLink.Text = StringResources.StringTable.DecodeString(8681);
-			this.serverLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnFirstLinkOpened);
+			this.serverLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnBuyLinkOpened);
 			// 
 			// userLabel
 			// 
@@ -1485,9 +1485,9 @@ namespace EMLConverterWizard
 			this.Activated += new System.EventHandler(this.HandleFormLoad);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ConfirmAndKillProcesses);
 			this.Load += new System.EventHandler(this.MainFormLoad);
-			this.ResizeBegin += new System.EventHandler(this.HandleEvent1);
-			this.ResizeEnd += new System.EventHandler(this.HandleEvent2);
-			this.SizeChanged += new System.EventHandler(this.HandleEvent3);
+			this.ResizeBegin += new System.EventHandler(this.MainWindow_ResizeBegin);
+			this.ResizeEnd += new System.EventHandler(this.MainWindow_ResizeEnd);
+			this.SizeChanged += new System.EventHandler(this.MainWindow_SizeChanged);
 			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragDrop);
 			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.MainWindow_DragEnter);
 			this.mainTabControl.ResumeLayout(false);

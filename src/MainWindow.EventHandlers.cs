@@ -302,18 +302,18 @@ namespace EMLConverterWizard
         }
 
 
-        private void OnFirstLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
+        private void OnBuyLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process process = System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(8681)));
         }
 
-        private void OnSecondLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
+        private void OnSupportLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
             System.Diagnostics.Process process = System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(9864)));
         }
 
-        private void OnThirdLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
+        private void OnHelpLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
             System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(3638)));

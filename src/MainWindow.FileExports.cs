@@ -17,15 +17,15 @@ namespace EMLConverterWizard
 {
     public partial class MainWindow : Form
     {
-        #region Function to convert PDF to PDF/A
+        #region EML, EMLX and Windows Live Mail
 
-        private void ConvertWithMode2()
+        private void ConvertToEml()
         {
             try
             {
                 ReadFolderStructure(2, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -55,15 +55,15 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to convert to Htmml
+        #region MSG
 
-        private void ConvertWithMode1()
+        private void ConvertToMsg()
         {
             try
             {
                 ReadFolderStructure(1, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -90,15 +90,15 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to devide 
+        #region PDF
 
-        private void ConvertWithMode5()
+        private void ConvertToPdf()
         {
             try
             {
                 ReadFolderStructure(5, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -123,16 +123,16 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to convert to images
+        #region XPS
 
-        private void ConvertWithMode6()
+        private void ConvertToXps()
         {
             try
             {
                 ReadFolderStructure(6, null, null, directoryTextBox.Text, "", "", null);
 
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -158,9 +158,9 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to docx to html
+        #region RTF
 
-        private void ConvertWordWithMode7()
+        private void ConvertToRtf()
         {
             try
             {
@@ -194,7 +194,7 @@ namespace EMLConverterWizard
                 catch { }
 
                 string msg1;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg1 = "Number of files converted from [Primary] ";
                 else
                     msg1 = "Number of files converted from [Primary + Sub Directory] ";
@@ -221,9 +221,9 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to convert to docx to html with onetag format
+        #region DOC
 
-        private void ConvertWordWithMode8()
+        private void ConvertToDoc()
         {
             try
             {
@@ -257,7 +257,7 @@ namespace EMLConverterWizard
                 }
                 catch { }
                 string msg2;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg2 = "Number of files converted from [Primary] ";
                 else
                     msg2 = "Number of files converted from [Primary + Sub Directory] ";
@@ -284,15 +284,15 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to PDF 14
+        #region Thunderbird
 
-        private void ConvertWithMode12()
+        private void ConvertToThunderbird()
         {
             try
             {
                 ReadFolderStructure(12, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -320,15 +320,15 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to convert to ppt
+        #region MBOX
 
-        private void ConvertWithMode4()
+        private void ConvertToMbox()
         {
             try
             {
                 ReadFolderStructure(4, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -355,15 +355,15 @@ namespace EMLConverterWizard
 
         #endregion
 
-        #region Function to convert to image XPS
+        #region HTML and MHT
 
-        private void ConvertWithMode3()
+        private void ConvertToHtml()
         {
             try
             {
                 ReadFolderStructure(3, null, null, directoryTextBox.Text, "", "", null);
                 string msg;
-                if (isConverting == true)
+                if (isStopped == true)
                     msg = "Number of files converted from [Primary] ";
                 else
                     msg = "Number of files converted from [Primary + Sub Directory] ";
@@ -406,7 +406,7 @@ namespace EMLConverterWizard
         /// <summary>
         /// Adds a node to the folder tree and reports it in the status label.
         /// </summary>
-        public void Add1(System.Windows.Forms.TreeNode treeNodes, string strSource, int iImage, int yImage)
+        public void AddTreeNode(System.Windows.Forms.TreeNode treeNodes, string strSource, int iImage, int yImage)
         {
             elapsedLabel.Text = strSource + " messages scanning...";
 
@@ -509,15 +509,15 @@ namespace EMLConverterWizard
             }
         }
 
-        private void HandleEvent1(object sender, EventArgs e)
+        private void MainWindow_ResizeBegin(object sender, EventArgs e)
         {
         }
 
-        private void HandleEvent2(object sender, EventArgs e)
+        private void MainWindow_ResizeEnd(object sender, EventArgs e)
         {
         }
 
-        private void HandleEvent3(object sender, EventArgs e)
+        private void MainWindow_SizeChanged(object sender, EventArgs e)
         {
         }
 

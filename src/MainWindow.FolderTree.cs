@@ -48,14 +48,14 @@ namespace EMLConverterWizard
             try
             {
                 // Initialize the ImapClient class instance
-                ImapClient client = new ImapClient(host, 993, folderSuffix, exchangeUrl);
+                ImapClient client = new ImapClient(host, 993, userName, password);
                 try
                 {
                     // Fill the first node with the server name
-                    folderTree.Invoke(new Add(Add1), new object[] { null, Environment.MachineName, 21, 21 });
+                    folderTree.Invoke(new Add(AddTreeNode), new object[] { null, Environment.MachineName, 21, 21 });
                     TreeNode trn = lastTreeNode;
                     // Append Root folder to the server node
-                    folderTree.Invoke(new Add(Add1), trn, @"Root", 0, 0);
+                    folderTree.Invoke(new Add(AddTreeNode), trn, @"Root", 0, 0);
                     trn = lastTreeNode;
                     trn.Tag = @"Root";
                     ImapFolderInfoCollection folders = client.ListFolders(StringTable.DecodeString(20054), true);
@@ -196,7 +196,7 @@ namespace EMLConverterWizard
 
                         if (!bIsAlreadyExist)
                         {
-                            folderTree.Invoke(new Add(Add1), trnParent, strToCompare, iImage, iImage);
+                            folderTree.Invoke(new Add(AddTreeNode), trnParent, strToCompare, iImage, iImage);
                             trn = lastTreeNode;
                             if (bTemp == false)
                             {

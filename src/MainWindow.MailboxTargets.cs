@@ -45,12 +45,12 @@ namespace EMLConverterWizard
                     percentLabel.Visible = false;
                     cancelButton.Text = StringResources.StringTable.DecodeString(13333);
 
-                    isConverting = false;
+                    isStopped = false;
                     folderComboBox.Enabled = true;
 
-                    if ((exportedCount == 0)
-                        || (exportedCount == 5)
-                        || (exportedCount == 12))
+                    if ((savingOption == 0)
+                        || (savingOption == 5)
+                        || (savingOption == 12))
                     {
                         folderComboBox2.Visible = false;
                         folderLabel.Visible = false;
@@ -61,9 +61,9 @@ namespace EMLConverterWizard
                         folderLabel.Visible = true;
                     }
 
-                    if ((exportedCount == 15) || (exportedCount == 16) || (exportedCount == 17) ||
-                        (exportedCount == 18) || (exportedCount == 19) || (exportedCount == 20) ||
-                        (exportedCount == 21))
+                    if ((savingOption == 15) || (savingOption == 16) || (savingOption == 17) ||
+                        (savingOption == 18) || (savingOption == 19) || (savingOption == 20) ||
+                        (savingOption == 21))
                     {
                         Client = null;
                         fileFilter = StringResources.StringTable.DecodeString(2711);
@@ -117,7 +117,7 @@ namespace EMLConverterWizard
             {
                 if ((hostTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
                 {
-                    if (exportedCount == 15)
+                    if (savingOption == 15)
                         strErrMsg = StringResources.StringTable.DecodeString(13348);
                     else
                         strErrMsg = StringResources.StringTable.DecodeString(13453);
@@ -236,23 +236,23 @@ namespace EMLConverterWizard
                 {
                     strErrMsg = string.Empty;
 
-                    if (exportedCount == 16)
+                    if (savingOption == 16)
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(13819);
                     }
-                    else if (exportedCount == 17)
+                    else if (savingOption == 17)
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(13914);
                     }
-                    else if (exportedCount == 19)
+                    else if (savingOption == 19)
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(14013);
                     }
-                    else if (exportedCount == 20)
+                    else if (savingOption == 20)
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(14108);
                     }
-                    else if (exportedCount == 21)
+                    else if (savingOption == 21)
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(14213);
                     }
@@ -269,7 +269,7 @@ namespace EMLConverterWizard
                 string strleft = directoryTextBox.Text;
 
 
-                if (exportedCount == 20)
+                if (savingOption == 20)
                 {
                     strleft = directoryTextBox.Text;
                     
@@ -284,22 +284,22 @@ namespace EMLConverterWizard
 
                     string fpathemail = string.Empty;
 
-                    if ((exportedCount == 16) || (exportedCount == 17))
+                    if ((savingOption == 16) || (savingOption == 17))
                     {
                         fpathemail = StringResources.StringTable.DecodeString(14314);
                         imapHost = StringResources.StringTable.DecodeString(14335); imapPort = 993;
                     }
-                    else if (exportedCount == 19)
+                    else if (savingOption == 19)
                     {
                         fpathemail = StringResources.StringTable.DecodeString(14364);
                         imapHost = StringResources.StringTable.DecodeString(14385); imapPort = 993;
                     }
-                    else if (exportedCount == 20)
+                    else if (savingOption == 20)
                     {
                         fpathemail = StringResources.StringTable.DecodeString(14424);
                         imapHost = StringResources.StringTable.DecodeString(14461); imapPort = 993;
                     }
-                    else if (exportedCount == 21)
+                    else if (savingOption == 21)
                     {
                         if ((logTextBox.Text.Trim() == string.Empty) || (exportPathTextBox.Text.Trim() == string.Empty))
                         {
@@ -321,14 +321,14 @@ namespace EMLConverterWizard
                     }
 
                     imapUserName = hostTextBox.Text;
-                    archivePath = passwordTextBox.Text;
+                    imapPassword = passwordTextBox.Text;
                     string loginid = imapUserName;
 
                     if (imapUserName.ToLower().Trim().Contains(fpathemail) == true)
-                        imapClient = new ImapClient(imapHost, imapPort, loginid, archivePath);
+                        imapClient = new ImapClient(imapHost, imapPort, loginid, imapPassword);
                     else
                     {
-                        imapClient = new ImapClient(imapHost, imapPort, loginid + fpathemail, archivePath);
+                        imapClient = new ImapClient(imapHost, imapPort, loginid + fpathemail, imapPassword);
                         loginid = loginid + fpathemail;
                     }
 
@@ -340,7 +340,7 @@ namespace EMLConverterWizard
 
                     ImapFolderInfo fldInfo = imapClient.GetFolderInfo(StringResources.StringTable.DecodeString(3134));
 
-                    if (exportedCount != 20)
+                    if (savingOption != 20)
                     {
                         if (!imapClient.ExistFolder(strleft))
                         {
@@ -360,13 +360,13 @@ namespace EMLConverterWizard
                         if (imapClient != null)
                             imapClient.Dispose();
 
-                        imapClient = new ImapClient(imapHost, imapPort, imapUserName, archivePath);
+                        imapClient = new ImapClient(imapHost, imapPort, imapUserName, imapPassword);
                         imapClient.Timeout = 15000;
                         imapClient.ConnectionTimeout = 15000;
 
                         ImapFolderInfo fldInfo = imapClient.GetFolderInfo(StringResources.StringTable.DecodeString(3134));
 
-                        if (exportedCount != 20)
+                        if (savingOption != 20)
                         {
                             if (!imapClient.ExistFolder(strleft))
                             {
@@ -385,15 +385,15 @@ namespace EMLConverterWizard
                         directoryTextBox.Text = string.Empty;
                         viewMsgBox = MessageBoxButtons.OK;
 
-                        if ((exportedCount == 16) || (exportedCount == 17))
+                        if ((savingOption == 16) || (savingOption == 17))
                         {
                             DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(14628), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
                         }
-                        else if (exportedCount == 19)
+                        else if (savingOption == 19)
                         {
                             DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(15068), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
                         }
-                        else if ((exportedCount == 20) || (exportedCount == 21))
+                        else if ((savingOption == 20) || (savingOption == 21))
                         {
                             MessageBox.Show(StringResources.StringTable.DecodeString(15574), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
                         }
@@ -469,17 +469,17 @@ namespace EMLConverterWizard
             try
             {
 
-                if ((exportedCount == 16) ||
-                    (exportedCount == 17) ||
-                    (exportedCount == 19) ||
-                    (exportedCount == 20) ||
-                    (exportedCount == 21))
+                if ((savingOption == 16) ||
+                    (savingOption == 17) ||
+                    (savingOption == 19) ||
+                    (savingOption == 20) ||
+                    (savingOption == 21))
                 {
                     GmailOption();
 
                 }
-                else if ((exportedCount == 15) ||
-                         (exportedCount == 18))
+                else if ((savingOption == 15) ||
+                         (savingOption == 18))
                 {
                     Office365Option();
 
@@ -495,7 +495,7 @@ namespace EMLConverterWizard
             string ltext3, dateFormat, directory;
             DirectoryInfo di;
 
-            if ((exportedCount != 0) && (exportedCount != 12))
+            if ((savingOption != 0) && (savingOption != 12))
             {
                 if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -511,7 +511,7 @@ namespace EMLConverterWizard
             }
             else
             {
-                if (exportedCount == 0)
+                if (savingOption == 0)
                 {
                     
                     DateTime dt = DateTime.Now;
@@ -526,7 +526,7 @@ namespace EMLConverterWizard
                         fileFilter = StringResources.StringTable.DecodeString(3025);
                     }
                 }
-                else if (exportedCount == 12)
+                else if (savingOption == 12)
                 {
                     
                     DateTime dt = DateTime.Now;

@@ -25,9 +25,9 @@ namespace EMLConverterWizard
 
 
         private int nameFormat;
-        private int exportedCount;
+        private int savingOption;
 
-        private bool isConverting;
+        private bool isStopped;
         private bool isOfficeInstalled;
 
         private bool isAdvancedEdition;
@@ -47,7 +47,7 @@ namespace EMLConverterWizard
         private System.Windows.Forms.CheckBox deleteCheckBox;
         private System.Windows.Forms.CheckBox archiveCheckBox;
 
-        private string lastErrorMessage;
+        private string tarFilePath;
         private string fileFilter;
         private string messageCaption;
 
@@ -57,7 +57,7 @@ namespace EMLConverterWizard
             nameFormat = 0;
             folderComboBox2.SelectedIndex = 0;
             folderComboBox.SelectedIndex = 0;
-            exportedCount = 0;
+            savingOption = 0;
             folderComboBox2.Visible = false;
             folderLabel.Visible = false;
 
@@ -428,10 +428,10 @@ namespace EMLConverterWizard
                     }
 
                 }
-                catch { isConverting = true; }
+                catch { isStopped = true; }
 
                 string theProgressText;
-                if (isConverting == true)
+                if (isStopped == true)
                 {
                     theProgressText = StringTable.DecodeString(15979);
                 }
@@ -440,10 +440,10 @@ namespace EMLConverterWizard
                     theProgressText = StringTable.DecodeString(16018);
                 }
 
-                theProgressText = theProgressText + StringTable.DecodeString(16087) + lastErrorMessage;
+                theProgressText = theProgressText + StringTable.DecodeString(16087) + tarFilePath;
 
                 string pathNameOnly = String.Empty;
-                int lastSlashIndex = lastErrorMessage.LastIndexOf('\\');
+                int lastSlashIndex = tarFilePath.LastIndexOf('\\');
                 if (lastSlashIndex != -1)
                 {
                     pathNameOnly = directoryTextBox.Text.Substring(0);
@@ -548,7 +548,7 @@ namespace EMLConverterWizard
                 catch { }
 
                 string theConfirmTitle;
-                if (isConverting == true)
+                if (isStopped == true)
                 {
                     theConfirmTitle = StringTable.DecodeString(15979);
                 }

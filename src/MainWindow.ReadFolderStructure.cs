@@ -35,7 +35,7 @@ namespace EMLConverterWizard
                 ImapClient clientImapSource = null;
                 try
                 {
-                    clientImapSource = new ImapClient(host, 993, folderSuffix, exchangeUrl);
+                    clientImapSource = new ImapClient(host, 993, userName, password);
                     clientImapSource.SecurityOptions = SecurityOptions.Auto;
                 }
                 catch
@@ -340,7 +340,7 @@ namespace EMLConverterWizard
                             }
                             else if (iSavingType == 13)
                             {
-                                if (exportedCount == 20)
+                                if (savingOption == 20)
                                 {
                                     try
                                     {
@@ -565,15 +565,15 @@ namespace EMLConverterWizard
                                             DirectoryInfo di = Directory.CreateDirectory(folderPath);
 
                                             // Save the mbox file.
-                                            logFilePath = folderPath_Mbox;
-                                            if (!File.Exists(logFilePath))
+                                            thunderbirdExportPath = folderPath_Mbox;
+                                            if (!File.Exists(thunderbirdExportPath))
                                             {
                                                 if (mboxWriter != null)
                                                 {
                                                     mboxWriter.Dispose();
                                                     mboxWriter = null;
                                                 }
-                                                mboxWriter = new MboxrdStorageWriter(logFilePath, false);
+                                                mboxWriter = new MboxrdStorageWriter(thunderbirdExportPath, false);
                                             }
                                         }
                                         else
@@ -600,15 +600,15 @@ namespace EMLConverterWizard
                                         DirectoryInfo di = Directory.CreateDirectory(folderPath);
 
                                         // Save the mbox file.
-                                        logFilePath = folderPath_Mbox;
-                                        if (!File.Exists(logFilePath))
+                                        thunderbirdExportPath = folderPath_Mbox;
+                                        if (!File.Exists(thunderbirdExportPath))
                                         {
                                             if (mboxWriter != null)
                                             {
                                                 mboxWriter.Dispose();
                                                 mboxWriter = null;
                                             }
-                                            mboxWriter = new MboxrdStorageWriter(logFilePath, false);
+                                            mboxWriter = new MboxrdStorageWriter(thunderbirdExportPath, false);
                                         }
 
                                         break;
@@ -711,13 +711,13 @@ namespace EMLConverterWizard
                                 int iNoFiltered = 0;
                                 while (true)
                                 {
-                                    if (isConverting || (isOfficeInstalled && iNoConverted >= 25))
+                                    if (isStopped || (isOfficeInstalled && iNoConverted >= 25))
                                         break;
                                     foreach (ImapMessageInfo pitem in items)
                                     {
                                         try
                                         {
-                                            if (isConverting || (isOfficeInstalled && iNoConverted >= 25))
+                                            if (isStopped || (isOfficeInstalled && iNoConverted >= 25))
                                                 break;
                                             i++;
                                             UpdateProgress(i);
@@ -767,7 +767,7 @@ namespace EMLConverterWizard
                                                 }
                                                 else if (iSavingType == 3)
                                                 {
-                                                    if (exportedCount == 7)
+                                                    if (savingOption == 7)
                                                     {
                                                         string strFilename = string.Empty;
                                                         string strOutputFileName1 = string.Empty;
@@ -973,7 +973,7 @@ namespace EMLConverterWizard
                                                     }
                                                     if (File.Exists(strOutputFileName1)) File.Delete(strOutputFileName1);
                                                     else strOutputFileName1 = folderPath + StringTable.DecodeString(2749) + iNoConverted + StringTable.DecodeString(18755);
-                                                    if (exportedCount == 3)
+                                                    if (savingOption == 3)
                                                     {
                                                         strOutputFileName1 += StringTable.DecodeString(18764);
                                                     }
@@ -1801,7 +1801,7 @@ namespace EMLConverterWizard
                                                             DialogResult r = TopMostMessageBox.Show(strBody, messageCaption, MessageBoxButtons.AbortRetryIgnore);
                                                             if (r == DialogResult.Abort)
                                                             {
-                                                                isConverting = true;
+                                                                isStopped = true;
                                                                 break;
                                                             }
                                                             else if (r == DialogResult.Retry)
@@ -1815,7 +1815,7 @@ namespace EMLConverterWizard
                                                                 }
                                                                 try
                                                                 {
-                                                                    clientImapTarget = new ImapClient(imapHost, imapPort, imapUserName, archivePath);
+                                                                    clientImapTarget = new ImapClient(imapHost, imapPort, imapUserName, imapPassword);
                                                                     clientImapTarget.SecurityOptions = SecurityOptions.Auto;
                                                                 }
                                                                 catch
@@ -1844,7 +1844,7 @@ namespace EMLConverterWizard
                                             DialogResult r = MessageBox.Show(strBody, messageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (r == DialogResult.No)
                                             {
-                                                isConverting = true;
+                                                isStopped = true;
                                                 break;
                                             }
                                             bIsFogbuz = true;
@@ -1862,7 +1862,7 @@ namespace EMLConverterWizard
                                         }
                                         try
                                         {
-                                            clientImapSource = new ImapClient(host, 993, folderSuffix, exchangeUrl);
+                                            clientImapSource = new ImapClient(host, 993, userName, password);
                                             clientImapSource.SecurityOptions = SecurityOptions.Auto;
                                         }
                                         catch

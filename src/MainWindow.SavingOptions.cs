@@ -13,15 +13,15 @@ namespace EMLConverterWizard
 {
     public partial class MainWindow : System.Windows.Forms.Form
     {
-        private void ApplyWizardStep(object sender, EventArgs e)
+        private void ApplySavingOption(object sender, EventArgs e)
         {
             directoryTextBox.Text = "";
             actionButton.Enabled = true;
 
             includeSubfoldersCheckBox.Checked = false;
-            exportedCount = folderComboBox.SelectedIndex;
+            savingOption = folderComboBox.SelectedIndex;
 
-            if (exportedCount == 0)
+            if (savingOption == 0)
             {
                 usernameLabel.Visible = true;
                 directoryTextBox.Visible = true;
@@ -51,22 +51,22 @@ namespace EMLConverterWizard
             }
             else
             {
-                if (exportedCount == 15 || exportedCount == 16 || exportedCount == 17 || exportedCount == 18 || exportedCount == 19 || exportedCount == 20 || exportedCount == 21)
+                if (savingOption == 15 || savingOption == 16 || savingOption == 17 || savingOption == 18 || savingOption == 19 || savingOption == 20 || savingOption == 21)
                 {
 
-                    if (exportedCount == 15)
+                    if (savingOption == 15)
                         portLabel.Text = StringTable.DecodeString(9943);
-                    else if (exportedCount == 16)
+                    else if (savingOption == 16)
                         portLabel.Text = StringTable.DecodeString(9988);
-                    else if (exportedCount == 17)
+                    else if (savingOption == 17)
                         portLabel.Text = StringTable.DecodeString(10037);
-                    else if (exportedCount == 18)
+                    else if (savingOption == 18)
                         portLabel.Text = StringTable.DecodeString(5844);
-                    else if (exportedCount == 19)
+                    else if (savingOption == 19)
                         portLabel.Text = StringTable.DecodeString(10090);
-                    else if (exportedCount == 20)
+                    else if (savingOption == 20)
                         portLabel.Text = StringTable.DecodeString(10137);
-                    else if (exportedCount == 21)
+                    else if (savingOption == 21)
                         portLabel.Text = StringTable.DecodeString(10184);
                     fileFilter = StringTable.DecodeString(2711);
 
@@ -86,7 +86,7 @@ namespace EMLConverterWizard
                     directoryTextBox.Text = DateTime.Now.ToString(StringTable.DecodeString(2678));
 
 
-                    if (exportedCount == 21)
+                    if (savingOption == 21)
                     {
                         subjectFilterLabel.Visible = true;
                         pathLabel.Visible = true;
@@ -101,7 +101,7 @@ namespace EMLConverterWizard
                         exportPathTextBox.Visible = false;
                     }
                 }
-                else if (exportedCount == 12)
+                else if (savingOption == 12)
                 {
                     usernameLabel.Visible = true;
                     directoryTextBox.Visible = true;
@@ -157,10 +157,10 @@ namespace EMLConverterWizard
 
 
 
-                    if (exportedCount == 14)
+                    if (savingOption == 14)
                     {
                         includeSubfoldersCheckBox.Visible = false;
-                        isLogEnabled = false;
+                        isThunderbirdFound = false;
                         actionButton.Visible = false;
                         folderComboBox2.Visible = false;
                         folderLabel.Visible = false;
@@ -190,10 +190,10 @@ namespace EMLConverterWizard
 
                         if (strProfilePath.Length > 0)
                         {
-                            isLogEnabled = true;
+                            isThunderbirdFound = true;
                             strProfilePath += StringTable.DecodeString(10331);
-                            searchText = strProfilePath;
-                            directoryTextBox.Text = searchText;
+                            thunderbirdFolder = strProfilePath;
+                            directoryTextBox.Text = thunderbirdFolder;
                         }
                         else
                         {
@@ -202,7 +202,7 @@ namespace EMLConverterWizard
                     }
                     else
                     {
-                        if (exportedCount != 4 && exportedCount != 13)
+                        if (savingOption != 4 && savingOption != 13)
                         {
 
                             folderComboBox2.Visible = true;

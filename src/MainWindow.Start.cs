@@ -99,12 +99,12 @@ namespace EMLConverterWizard
         private System.Windows.Forms.ProgressBar exportProgressBar;
 
         private string host;
-        private string folderSuffix;
-        private string exchangeUrl;
+        private string userName;
+        private string password;
         private string imapHost;
         private int imapPort;
         private string imapUserName;
-        private string archivePath;
+        private string imapPassword;
         private IEWSClient Client;
         private ExchangeMailboxInfo exchangeMailbox;
         private ExchangeFolderInfo createdFolder;
@@ -114,16 +114,16 @@ namespace EMLConverterWizard
         private int currentMode;
         private List<string> ListSelectedPath;
         private List<string> ListSelectedTags;
-        private List<string> srcMboxFiles = new List<string>();
+        private List<string> selectedFolders = new List<string>();
         private Thread exportThread;
-        private Thread conversionThread;
+        private Thread signInThread;
         private string notesServerPath;
         private string strSourceDirectory = string.Empty;
         private bool blSuccessAuth;
         private bool isBusy;
-        private bool isLogEnabled;
-        private string logFilePath;
-        private string searchText;
+        private bool isThunderbirdFound;
+        private string thunderbirdExportPath;
+        private string thunderbirdFolder;
         private string exportFolderName;
         private MboxrdStorageWriter mboxWriter;
         private PersonalStorage personalStorage;

@@ -19,13 +19,13 @@ namespace EMLConverterWizard
 		{
 			try
 			{
-				ImapClient oImapClient = new ImapClient(imapHost,imapPort,imapUserName,archivePath);
+				ImapClient oImapClient = new ImapClient(imapHost,imapPort,imapUserName,imapPassword);
 				oImapClient.Timeout = 400000;
 				string folderName = directoryTextBox.Text.ToString();
 				try
 				{
-					folderName = folderName + Path.DirectorySeparatorChar + folderSuffix;
-					if(exportedCount == 20){
+					folderName = folderName + Path.DirectorySeparatorChar + userName;
+					if(savingOption == 20){
 						folderName = directoryTextBox.Text.ToString() ;
 					}else{
 						if(!oImapClient.ExistFolder(folderName)){
@@ -41,21 +41,21 @@ namespace EMLConverterWizard
 				}
 				catch(Exception){}
 				string msg;
-				if(isConverting)
+				if(isStopped)
 					msg = "Backup successfully completed !";
 				else
 					msg = "Backup successfully saved in ";
 				
 				string dest = directoryTextBox.Text.Trim();
-				if(exportedCount == 16){
+				if(savingOption == 16){
 					msg +=  "\nInbox of " + dest ;
-				}else if(exportedCount == 17){
+				}else if(savingOption == 17){
 					msg +=  "\n" + dest ;
-				}else if(exportedCount == 19){
+				}else if(savingOption == 19){
 					msg +=  "\n" + dest;
-				}else if(exportedCount == 20){
+				}else if(savingOption == 20){
 					msg +=  "\n" + dest;
-				}else if(exportedCount == 21){
+				}else if(savingOption == 21){
 					msg +=  "\n" + dest;
 				}
 				
@@ -79,19 +79,19 @@ namespace EMLConverterWizard
 		{
 			try
 			{
-				string destFolder = directoryTextBox.Text.ToString() +  Path.DirectorySeparatorChar  + folderSuffix;
+				string destFolder = directoryTextBox.Text.ToString() +  Path.DirectorySeparatorChar  + userName;
 				createdFolderPath = destFolder;
 				createdFolder =	Client.CreateFolder(exchangeMailbox.RootUri, destFolder);
 				ReadFolderStructure(11,null,null,"","","",null);				
 
 				string strMsg;
-				if(isConverting)
+				if(isStopped)
 					strMsg = "Backup successfully completed !";
 				else
 					strMsg = "Backup successfully saved in ";
 				
 				string dest = directoryTextBox.Text.Trim();
-				if(15 == exportedCount )
+				if(15 == savingOption )
 				{
 					strMsg += "\n" + dest;
 				}
@@ -127,7 +127,7 @@ namespace EMLConverterWizard
 				personalStorage.Dispose();
 				
 				string strMsg;
-				if(isConverting)
+				if(isStopped)
 					strMsg = "Backup successfully completed !";
 				else
 					strMsg = "Backup successfully saved in ";

@@ -38,11 +38,11 @@ namespace EMLConverterWizard
                     }
                     else
                     {
-                        srcMboxFiles.Clear();
+                        selectedFolders.Clear();
                         this.ListSelectedTags = ListSelectedTags;
                         this.ListSelectedPath = ListSelectedPath;
                         for (int i = 0; i < ListSelectedPath.Count; i++)
-                            srcMboxFiles.Add(ListSelectedPath[i].ToString());                        
+                            selectedFolders.Add(ListSelectedPath[i].ToString());                        
                     }
                     
                 }
@@ -58,16 +58,16 @@ namespace EMLConverterWizard
                             MessageBoxButtons Messagebuttons = MessageBoxButtons.YesNo;
                             DialogResult dialogresult = MessageBox.Show(szMessage, messageCaption, Messagebuttons, MessageBoxIcon.Question);
                             if (dialogresult == DialogResult.Yes)
-                                isConverting = true;
+                                isStopped = true;
                             else
-                                isConverting = false;
+                                isStopped = false;
                             if (exportThread != null)
                                 exportThread.Resume();
                             return;
                         }
                         notesServerPath = strSourceDirectory;
-                        this.conversionProgressBar.Maximum = srcMboxFiles.Count;
-                        if (srcMboxFiles.Count <= 0)
+                        this.conversionProgressBar.Maximum = selectedFolders.Count;
+                        if (selectedFolders.Count <= 0)
                         {
                             string szMessage = "Please select a folder containing mailbox file(*.mbox)";
                             MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
@@ -107,10 +107,10 @@ namespace EMLConverterWizard
                                 }
                             }
                         }
-                        if ((exportedCount == 15) || (exportedCount == 16) || (exportedCount == 17) || (exportedCount == 18) || (exportedCount == 19) || (exportedCount == 20) || (exportedCount == 21))
+                        if ((savingOption == 15) || (savingOption == 16) || (savingOption == 17) || (savingOption == 18) || (savingOption == 19) || (savingOption == 20) || (savingOption == 21))
                         {
                             string strDate = string.Empty;
-                            if (exportedCount == 20)
+                            if (savingOption == 20)
                             {
                                 DateTime currentTime = System.DateTime.Now;
                                 strDate = currentTime.ToString("-yyyy-MM-dd");
@@ -134,41 +134,41 @@ namespace EMLConverterWizard
                             {
                                 if (fileFilter == StringTable.DecodeString(2711))
                                 {
-                                    if (!Directory.Exists(directoryTextBox.Text) && exportedCount != 14)
+                                    if (!Directory.Exists(directoryTextBox.Text) && savingOption != 14)
                                         Directory.CreateDirectory(directoryTextBox.Text);
-                                    if ((exportedCount == 2) || (exportedCount == 3))
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode2));
-                                    else if (exportedCount == 1)
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode1));
-                                    else if (exportedCount == 4)
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode4));
-                                    else if (exportedCount == 5)
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode5));
-                                    else if ((exportedCount == 6) || (exportedCount == 7))
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode3));
-                                    else if (exportedCount == 8)
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode6));
-                                    else if (exportedCount == 9)
-                                        exportThread = new Thread(new ThreadStart(ConvertWordWithMode7));
-                                    else if (exportedCount == 10)
-                                        exportThread = new Thread(new ThreadStart(ConvertWordWithMode8));
-                                    else if (exportedCount == 11)
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode2));
-                                    else if (exportedCount == 13)
+                                    if ((savingOption == 2) || (savingOption == 3))
+                                        exportThread = new Thread(new ThreadStart(ConvertToEml));
+                                    else if (savingOption == 1)
+                                        exportThread = new Thread(new ThreadStart(ConvertToMsg));
+                                    else if (savingOption == 4)
+                                        exportThread = new Thread(new ThreadStart(ConvertToMbox));
+                                    else if (savingOption == 5)
+                                        exportThread = new Thread(new ThreadStart(ConvertToPdf));
+                                    else if ((savingOption == 6) || (savingOption == 7))
+                                        exportThread = new Thread(new ThreadStart(ConvertToHtml));
+                                    else if (savingOption == 8)
+                                        exportThread = new Thread(new ThreadStart(ConvertToXps));
+                                    else if (savingOption == 9)
+                                        exportThread = new Thread(new ThreadStart(ConvertToRtf));
+                                    else if (savingOption == 10)
+                                        exportThread = new Thread(new ThreadStart(ConvertToDoc));
+                                    else if (savingOption == 11)
+                                        exportThread = new Thread(new ThreadStart(ConvertToEml));
+                                    else if (savingOption == 13)
                                     {
                                         DateTime currentTime = System.DateTime.Now;
                                         string strDate = currentTime.ToString(StringTable.DecodeString(2728));
-                                        lastErrorMessage = directoryTextBox.Text;
-                                        lastErrorMessage = lastErrorMessage + "\\" + strDate + StringTable.DecodeString(2752);
+                                        tarFilePath = directoryTextBox.Text;
+                                        tarFilePath = tarFilePath + "\\" + strDate + StringTable.DecodeString(2752);
                                         directoryTextBox.Text = directoryTextBox.Text + StringTable.DecodeString(2761);
                                         Directory.CreateDirectory(directoryTextBox.Text);
                                         exportThread = new Thread(new ThreadStart(ArchiveAndOpenFolder));
                                     }
-                                    else if (exportedCount == 14)
+                                    else if (savingOption == 14)
                                     {
                                         folderComboBox2.Visible = false;
                                         folderLabel.Visible = false;
-                                        if (!isLogEnabled)
+                                        if (!isThunderbirdFound)
                                         {
                                             string szMessage = "Please authenticate against the TrustFinder to proceed next.";
                                             MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
@@ -177,13 +177,13 @@ namespace EMLConverterWizard
                                         }
                                         DateTime currentTime = System.DateTime.Now;
                                         string strDate = currentTime.ToString("dd-MM-yyyy HH-mm-ss");
-                                        logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate;
-                                        FileStream fs1 = File.Create(logFilePath);
+                                        thunderbirdExportPath = thunderbirdFolder + "\\" + StringTable.DecodeString(2997) + strDate;
+                                        FileStream fs1 = File.Create(thunderbirdExportPath);
                                         fs1.Close();
-                                        logFilePath = searchText + "\\" + StringTable.DecodeString(2997) + strDate + StringTable.DecodeString(3016);
-                                        Directory.CreateDirectory(logFilePath);
-                                        directoryTextBox.Text = logFilePath;
-                                        exportThread = new Thread(new ThreadStart(ConvertWithMode12));
+                                        thunderbirdExportPath = thunderbirdFolder + "\\" + StringTable.DecodeString(2997) + strDate + StringTable.DecodeString(3016);
+                                        Directory.CreateDirectory(thunderbirdExportPath);
+                                        directoryTextBox.Text = thunderbirdExportPath;
+                                        exportThread = new Thread(new ThreadStart(ConvertToThunderbird));
                                     }
                                     if (exportThread != null)
                                     {
@@ -207,9 +207,9 @@ namespace EMLConverterWizard
                                 }
                                 else if (fileFilter == StringTable.DecodeString(3025))
                                 {
-                                    if (exportedCount == 0)
+                                    if (savingOption == 0)
                                         exportThread = new Thread(new ThreadStart(CreatePstFile));
-                                    else if (exportedCount == 12)
+                                    else if (savingOption == 12)
                                         exportThread = new Thread(new ThreadStart(ConvertToNotesDatabase));
                                     if (exportThread != null)
                                     {
@@ -256,12 +256,12 @@ namespace EMLConverterWizard
                         cancelButton.Enabled = false;
                         sourceTextBox.Enabled = false;
                         destinationTextBox.Enabled = false;
-                        conversionThread = new Thread(new ThreadStart(ConnectToImapServer));
+                        signInThread = new Thread(new ThreadStart(ConnectToImapServer));
 
-                        folderSuffix = sourceTextBox.Text.Trim();
-                        exchangeUrl = destinationTextBox.Text.Trim();
+                        userName = sourceTextBox.Text.Trim();
+                        password = destinationTextBox.Text.Trim();
 
-                        conversionThread.Start();
+                        signInThread.Start();
                     }
                     catch
                     {
@@ -291,7 +291,7 @@ namespace EMLConverterWizard
             {
                 ShowAuthStatus(0);
 
-                oImap = new ImapClient(StringTable.DecodeString(3091), 993, folderSuffix, exchangeUrl);
+                oImap = new ImapClient(StringTable.DecodeString(3091), 993, userName, password);
                 oImap.Timeout = 10000;
                 oImap.ConnectionTimeout = 10000;
                 ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));
@@ -309,7 +309,7 @@ namespace EMLConverterWizard
 
                     if (oImap != null)
                         oImap.Dispose();
-                    oImap = new ImapClient(StringTable.DecodeString(3145), 993, folderSuffix, exchangeUrl);
+                    oImap = new ImapClient(StringTable.DecodeString(3145), 993, userName, password);
                     oImap.Timeout = 10000;
                     oImap.ConnectionTimeout = 10000;
                     ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));
@@ -327,7 +327,7 @@ namespace EMLConverterWizard
 
                         if (oImap != null)
                             oImap.Dispose();
-                        oImap = new ImapClient(StringTable.DecodeString(3202), 993, folderSuffix, exchangeUrl);
+                        oImap = new ImapClient(StringTable.DecodeString(3202), 993, userName, password);
                         oImap.Timeout = 10000;
                         oImap.ConnectionTimeout = 10000;
                         ImapFolderInfo folderInfo = oImap.GetFolderInfo(StringTable.DecodeString(3134));

@@ -111,7 +111,7 @@ namespace EMLConverterWizard.Tests
             Field<TextBox>("sourceTextBox").Text = address;
             Field<TextBox>("destinationTextBox").Text = password;
             Click("cancelButton");
-            Assert.True(WaitFor(() => !Field<Thread>("conversionThread").IsAlive, 120));
+            Assert.True(WaitFor(() => !Field<Thread>("signInThread").IsAlive, 120));
             Pump(200);
         }
 

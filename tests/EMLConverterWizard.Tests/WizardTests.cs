@@ -48,7 +48,7 @@ namespace EMLConverterWizard.Tests
                 h.Click("cancelButton");
                 Assert.True(h.WaitFor(() => h.Messages.Count == 2, 5));
                 Assert.Equal(1, h.Field<int>("currentMode"));
-                Assert.Null(h.Field<System.Threading.Thread>("conversionThread"));
+                Assert.Null(h.Field<System.Threading.Thread>("signInThread"));
             }
         }
 
