@@ -8,44 +8,44 @@ namespace EMLConverterWizard
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainWindow));
 			this.mainTabControl = new System.Windows.Forms.TabControl();
 			this.firstTabPage = new System.Windows.Forms.TabPage();
-			this.cancelButton = new System.Windows.Forms.Button();
+			this.nextButton = new System.Windows.Forms.Button();
 			this.treeImageList = new System.Windows.Forms.ImageList(this.components);
-			this.convertButton = new System.Windows.Forms.Button();
+			this.backButton = new System.Windows.Forms.Button();
 			this.logPanel = new System.Windows.Forms.Panel();
 			this.sourceLabel = new System.Windows.Forms.Label();
 			this.sourceTextBox = new System.Windows.Forms.TextBox();
 			this.destinationLabel = new System.Windows.Forms.Label();
-			this.destinationTextBox = new System.Windows.Forms.TextBox();
+			this.sourcePasswordTextBox = new System.Windows.Forms.TextBox();
 			this.authPanel = new System.Windows.Forms.Panel();
-			this.exportPathTextBox = new System.Windows.Forms.TextBox();
+			this.imapPortTextBox = new System.Windows.Forms.TextBox();
 			this.pathLabel = new System.Windows.Forms.Label();
-			this.logTextBox = new System.Windows.Forms.TextBox();
+			this.imapHostTextBox = new System.Windows.Forms.TextBox();
 			this.subjectFilterLabel = new System.Windows.Forms.Label();
 			this.percentLabel = new System.Windows.Forms.Label();
 			this.dateFilterPanel = new System.Windows.Forms.Panel();
 			this.dateLabel2 = new System.Windows.Forms.Label();
-			this.archiveCheckBox = new System.Windows.Forms.CheckBox();
+			this.fromCheckBox = new System.Windows.Forms.CheckBox();
 			this.dateFromLabel = new System.Windows.Forms.Label();
-			this.dateFromTextBox = new System.Windows.Forms.TextBox();
-			this.deleteCheckBox = new System.Windows.Forms.CheckBox();
-			this.dateToTextBox = new System.Windows.Forms.TextBox();
-			this.dateFromPicker = new System.Windows.Forms.DateTimePicker();
-			this.filterSubjectTextBox = new System.Windows.Forms.TextBox();
+			this.fromTextBox = new System.Windows.Forms.TextBox();
+			this.dateCheckBox = new System.Windows.Forms.CheckBox();
+			this.toTextBox = new System.Windows.Forms.TextBox();
 			this.dateToPicker = new System.Windows.Forms.DateTimePicker();
-			this.exportCheckBox = new System.Windows.Forms.CheckBox();
-			this.enableLogCheckBox = new System.Windows.Forms.CheckBox();
+			this.filterSubjectTextBox = new System.Windows.Forms.TextBox();
+			this.dateFromPicker = new System.Windows.Forms.DateTimePicker();
+			this.subjectCheckBox = new System.Windows.Forms.CheckBox();
+			this.toCheckBox = new System.Windows.Forms.CheckBox();
 			this.advancedCheckBox = new System.Windows.Forms.CheckBox();
 			this.includeSubfoldersCheckBox = new System.Windows.Forms.CheckBox();
 			this.folderComboBox2 = new System.Windows.Forms.ComboBox();
 			this.folderLabel = new System.Windows.Forms.Label();
 			this.portLabel = new System.Windows.Forms.Label();
-			this.hostTextBox = new System.Windows.Forms.TextBox();
+			this.targetUserTextBox = new System.Windows.Forms.TextBox();
 			this.timeoutLabel = new System.Windows.Forms.Label();
 			this.passwordTextBox = new System.Windows.Forms.TextBox();
 			this.actionButton = new System.Windows.Forms.Button();
 			this.usernameLabel = new System.Windows.Forms.Label();
 			this.lookupLabel = new System.Windows.Forms.Label();
-			this.folderComboBox = new System.Windows.Forms.ComboBox();
+			this.savingOptionComboBox = new System.Windows.Forms.ComboBox();
 			this.directoryTextBox = new System.Windows.Forms.TextBox();
 			this.dateLabel = new System.Windows.Forms.Label();
 			this.conversionProgressBar = new System.Windows.Forms.ProgressBar();
@@ -142,8 +142,8 @@ namespace EMLConverterWizard
 			// firstTabPage
 			// 
 			this.firstTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
-			this.firstTabPage.Controls.Add(this.cancelButton);
-			this.firstTabPage.Controls.Add(this.convertButton);
+			this.firstTabPage.Controls.Add(this.nextButton);
+			this.firstTabPage.Controls.Add(this.backButton);
 			this.firstTabPage.Controls.Add(this.logPanel);
 			this.firstTabPage.Controls.Add(this.infoTextBox);
 			this.firstTabPage.Controls.Add(this.browseButton);
@@ -161,22 +161,22 @@ namespace EMLConverterWizard
 			this.firstTabPage.ToolTipText = StringResources.StringTable.DecodeString(3787);
 			this.firstTabPage.Click += new System.EventHandler(this.OnLoadFormEvent);
 			// 
-			// cancelButton
+			// nextButton
 			// 
-			this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.cancelButton.BackColor = System.Drawing.Color.Transparent;
-			this.cancelButton.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Bold);
-			this.cancelButton.ImageKey = StringResources.StringTable.DecodeString(3844);
-			this.cancelButton.ImageList = this.treeImageList;
-			this.cancelButton.Location = new System.Drawing.Point(1063, 596);
-			this.cancelButton.Margin = new System.Windows.Forms.Padding(4);
-			this.cancelButton.Name = StringResources.StringTable.DecodeString(3853);
-			this.cancelButton.Size = new System.Drawing.Size(131, 39);
-			this.cancelButton.TabIndex = 0;
-			this.cancelButton.Text = StringResources.StringTable.DecodeString(1982);
-			this.cancelButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-			this.cancelButton.UseVisualStyleBackColor = false;
-			this.cancelButton.Click += new System.EventHandler(this.StartConversion);
+			this.nextButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.nextButton.BackColor = System.Drawing.Color.Transparent;
+			this.nextButton.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Bold);
+			this.nextButton.ImageKey = StringResources.StringTable.DecodeString(3844);
+			this.nextButton.ImageList = this.treeImageList;
+			this.nextButton.Location = new System.Drawing.Point(1063, 596);
+			this.nextButton.Margin = new System.Windows.Forms.Padding(4);
+			this.nextButton.Name = StringResources.StringTable.DecodeString(3853);
+			this.nextButton.Size = new System.Drawing.Size(131, 39);
+			this.nextButton.TabIndex = 0;
+			this.nextButton.Text = StringResources.StringTable.DecodeString(1982);
+			this.nextButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+			this.nextButton.UseVisualStyleBackColor = false;
+			this.nextButton.Click += new System.EventHandler(this.StartConversion);
 			// 
 			// treeImageList
 			// 
@@ -184,23 +184,23 @@ namespace EMLConverterWizard
 			this.treeImageList.ImageSize = new System.Drawing.Size(16, 16);
 			this.treeImageList.TransparentColor = System.Drawing.Color.White;
 			// 
-			// convertButton
+			// backButton
 			// 
-			this.convertButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.convertButton.BackColor = System.Drawing.Color.Transparent;
-			this.convertButton.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.convertButton.ForeColor = System.Drawing.Color.Black;
-			this.convertButton.ImageKey = StringResources.StringTable.DecodeString(3844);
-			this.convertButton.ImageList = this.treeImageList;
-			this.convertButton.Location = new System.Drawing.Point(920, 596);
-			this.convertButton.Margin = new System.Windows.Forms.Padding(4);
-			this.convertButton.Name = StringResources.StringTable.DecodeString(3874);
-			this.convertButton.Size = new System.Drawing.Size(131, 39);
-			this.convertButton.TabIndex = 1;
-			this.convertButton.Text = StringResources.StringTable.DecodeString(3903);
-			this.convertButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-			this.convertButton.UseVisualStyleBackColor = false;
-			this.convertButton.Click += new System.EventHandler(this.ConfirmGoBack);
+			this.backButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.backButton.BackColor = System.Drawing.Color.Transparent;
+			this.backButton.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.backButton.ForeColor = System.Drawing.Color.Black;
+			this.backButton.ImageKey = StringResources.StringTable.DecodeString(3844);
+			this.backButton.ImageList = this.treeImageList;
+			this.backButton.Location = new System.Drawing.Point(920, 596);
+			this.backButton.Margin = new System.Windows.Forms.Padding(4);
+			this.backButton.Name = StringResources.StringTable.DecodeString(3874);
+			this.backButton.Size = new System.Drawing.Size(131, 39);
+			this.backButton.TabIndex = 1;
+			this.backButton.Text = StringResources.StringTable.DecodeString(3903);
+			this.backButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+			this.backButton.UseVisualStyleBackColor = false;
+			this.backButton.Click += new System.EventHandler(this.ConfirmGoBack);
 			// 
 			// logPanel
 			// 
@@ -211,7 +211,7 @@ namespace EMLConverterWizard
 			this.logPanel.Controls.Add(this.sourceLabel);
 			this.logPanel.Controls.Add(this.sourceTextBox);
 			this.logPanel.Controls.Add(this.destinationLabel);
-			this.logPanel.Controls.Add(this.destinationTextBox);
+			this.logPanel.Controls.Add(this.sourcePasswordTextBox);
 			this.logPanel.Controls.Add(this.authPanel);
 			this.logPanel.Controls.Add(this.filterLabel);
 			this.logPanel.Controls.Add(this.subjectLabel);
@@ -267,25 +267,25 @@ namespace EMLConverterWizard
 			this.destinationLabel.TabIndex = 122;
 			this.destinationLabel.Text = StringResources.StringTable.DecodeString(4081);
 			// 
-			// destinationTextBox
+			// sourcePasswordTextBox
 			// 
-			this.destinationTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.sourcePasswordTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.destinationTextBox.BackColor = System.Drawing.Color.White;
-			this.destinationTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.destinationTextBox.Location = new System.Drawing.Point(217, 113);
-			this.destinationTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.destinationTextBox.Name = StringResources.StringTable.DecodeString(4102);
-			this.destinationTextBox.Size = new System.Drawing.Size(821, 27);
-			this.destinationTextBox.TabIndex = 123;
-			this.destinationTextBox.UseSystemPasswordChar = true;
+			this.sourcePasswordTextBox.BackColor = System.Drawing.Color.White;
+			this.sourcePasswordTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.sourcePasswordTextBox.Location = new System.Drawing.Point(217, 113);
+			this.sourcePasswordTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.sourcePasswordTextBox.Name = StringResources.StringTable.DecodeString(4102);
+			this.sourcePasswordTextBox.Size = new System.Drawing.Size(821, 27);
+			this.sourcePasswordTextBox.TabIndex = 123;
+			this.sourcePasswordTextBox.UseSystemPasswordChar = true;
 			// 
 			// authPanel
 			// 
 			this.authPanel.BackColor = System.Drawing.Color.White;
-			this.authPanel.Controls.Add(this.exportPathTextBox);
+			this.authPanel.Controls.Add(this.imapPortTextBox);
 			this.authPanel.Controls.Add(this.pathLabel);
-			this.authPanel.Controls.Add(this.logTextBox);
+			this.authPanel.Controls.Add(this.imapHostTextBox);
 			this.authPanel.Controls.Add(this.subjectFilterLabel);
 			this.authPanel.Controls.Add(this.percentLabel);
 			this.authPanel.Controls.Add(this.dateFilterPanel);
@@ -294,13 +294,13 @@ namespace EMLConverterWizard
 			this.authPanel.Controls.Add(this.folderComboBox2);
 			this.authPanel.Controls.Add(this.folderLabel);
 			this.authPanel.Controls.Add(this.portLabel);
-			this.authPanel.Controls.Add(this.hostTextBox);
+			this.authPanel.Controls.Add(this.targetUserTextBox);
 			this.authPanel.Controls.Add(this.timeoutLabel);
 			this.authPanel.Controls.Add(this.passwordTextBox);
 			this.authPanel.Controls.Add(this.actionButton);
 			this.authPanel.Controls.Add(this.usernameLabel);
 			this.authPanel.Controls.Add(this.lookupLabel);
-			this.authPanel.Controls.Add(this.folderComboBox);
+			this.authPanel.Controls.Add(this.savingOptionComboBox);
 			this.authPanel.Controls.Add(this.directoryTextBox);
 			this.authPanel.Controls.Add(this.dateLabel);
 			this.authPanel.Controls.Add(this.conversionProgressBar);
@@ -311,18 +311,18 @@ namespace EMLConverterWizard
 			this.authPanel.Size = new System.Drawing.Size(1213, 569);
 			this.authPanel.TabIndex = 0;
 			// 
-			// exportPathTextBox
+			// imapPortTextBox
 			// 
-			this.exportPathTextBox.BackColor = System.Drawing.Color.White;
-			this.exportPathTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.exportPathTextBox.Location = new System.Drawing.Point(914, 160);
-			this.exportPathTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.exportPathTextBox.Name = StringResources.StringTable.DecodeString(4156);
-			this.exportPathTextBox.Size = new System.Drawing.Size(242, 27);
-			this.exportPathTextBox.TabIndex = 5;
-			this.exportPathTextBox.Text = StringResources.StringTable.DecodeString(4183);
-			this.exportPathTextBox.Visible = false;
-			this.exportPathTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnDigitsKeyPress);
+			this.imapPortTextBox.BackColor = System.Drawing.Color.White;
+			this.imapPortTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.imapPortTextBox.Location = new System.Drawing.Point(914, 160);
+			this.imapPortTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.imapPortTextBox.Name = StringResources.StringTable.DecodeString(4156);
+			this.imapPortTextBox.Size = new System.Drawing.Size(242, 27);
+			this.imapPortTextBox.TabIndex = 5;
+			this.imapPortTextBox.Text = StringResources.StringTable.DecodeString(4183);
+			this.imapPortTextBox.Visible = false;
+			this.imapPortTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnDigitsKeyPress);
 			// 
 			// pathLabel
 			// 
@@ -340,16 +340,16 @@ namespace EMLConverterWizard
 			this.pathLabel.Text = StringResources.StringTable.DecodeString(4213);
 			this.pathLabel.Visible = false;
 			// 
-			// logTextBox
+			// imapHostTextBox
 			// 
-			this.logTextBox.BackColor = System.Drawing.Color.White;
-			this.logTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.logTextBox.Location = new System.Drawing.Point(251, 160);
-			this.logTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.logTextBox.Name = StringResources.StringTable.DecodeString(4242);
-			this.logTextBox.Size = new System.Drawing.Size(353, 27);
-			this.logTextBox.TabIndex = 5;
-			this.logTextBox.Visible = false;
+			this.imapHostTextBox.BackColor = System.Drawing.Color.White;
+			this.imapHostTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.imapHostTextBox.Location = new System.Drawing.Point(251, 160);
+			this.imapHostTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.imapHostTextBox.Name = StringResources.StringTable.DecodeString(4242);
+			this.imapHostTextBox.Size = new System.Drawing.Size(353, 27);
+			this.imapHostTextBox.TabIndex = 5;
+			this.imapHostTextBox.Visible = false;
 			// 
 			// subjectFilterLabel
 			// 
@@ -388,16 +388,16 @@ namespace EMLConverterWizard
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.dateFilterPanel.BackColor = System.Drawing.Color.AliceBlue;
 			this.dateFilterPanel.Controls.Add(this.dateLabel2);
-			this.dateFilterPanel.Controls.Add(this.archiveCheckBox);
+			this.dateFilterPanel.Controls.Add(this.fromCheckBox);
 			this.dateFilterPanel.Controls.Add(this.dateFromLabel);
-			this.dateFilterPanel.Controls.Add(this.dateFromTextBox);
-			this.dateFilterPanel.Controls.Add(this.deleteCheckBox);
-			this.dateFilterPanel.Controls.Add(this.dateToTextBox);
-			this.dateFilterPanel.Controls.Add(this.dateFromPicker);
-			this.dateFilterPanel.Controls.Add(this.filterSubjectTextBox);
+			this.dateFilterPanel.Controls.Add(this.fromTextBox);
+			this.dateFilterPanel.Controls.Add(this.dateCheckBox);
+			this.dateFilterPanel.Controls.Add(this.toTextBox);
 			this.dateFilterPanel.Controls.Add(this.dateToPicker);
-			this.dateFilterPanel.Controls.Add(this.exportCheckBox);
-			this.dateFilterPanel.Controls.Add(this.enableLogCheckBox);
+			this.dateFilterPanel.Controls.Add(this.filterSubjectTextBox);
+			this.dateFilterPanel.Controls.Add(this.dateFromPicker);
+			this.dateFilterPanel.Controls.Add(this.subjectCheckBox);
+			this.dateFilterPanel.Controls.Add(this.toCheckBox);
 			this.dateFilterPanel.Location = new System.Drawing.Point(33, 266);
 			this.dateFilterPanel.Margin = new System.Windows.Forms.Padding(4);
 			this.dateFilterPanel.Name = StringResources.StringTable.DecodeString(4395);
@@ -421,19 +421,19 @@ namespace EMLConverterWizard
 			this.dateLabel2.Text = StringResources.StringTable.DecodeString(4469);
 			this.dateLabel2.Click += new System.EventHandler(this.OnHelpLinkClicked);
 			// 
-			// archiveCheckBox
+			// fromCheckBox
 			// 
-			this.archiveCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.fromCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.archiveCheckBox.AutoSize = true;
-			this.archiveCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.archiveCheckBox.Location = new System.Drawing.Point(25, 46);
-			this.archiveCheckBox.Margin = new System.Windows.Forms.Padding(4);
-			this.archiveCheckBox.Name = StringResources.StringTable.DecodeString(4539);
-			this.archiveCheckBox.Size = new System.Drawing.Size(75, 27);
-			this.archiveCheckBox.TabIndex = 3;
-			this.archiveCheckBox.Text = StringResources.StringTable.DecodeString(4564);
-			this.archiveCheckBox.UseVisualStyleBackColor = true;
+			this.fromCheckBox.AutoSize = true;
+			this.fromCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.fromCheckBox.Location = new System.Drawing.Point(25, 46);
+			this.fromCheckBox.Margin = new System.Windows.Forms.Padding(4);
+			this.fromCheckBox.Name = StringResources.StringTable.DecodeString(4539);
+			this.fromCheckBox.Size = new System.Drawing.Size(75, 27);
+			this.fromCheckBox.TabIndex = 3;
+			this.fromCheckBox.Text = StringResources.StringTable.DecodeString(4564);
+			this.fromCheckBox.UseVisualStyleBackColor = true;
 			// 
 			// dateFromLabel
 			// 
@@ -448,52 +448,52 @@ namespace EMLConverterWizard
 			this.dateFromLabel.TabIndex = 2;
 			this.dateFromLabel.Text = StringResources.StringTable.DecodeString(4592);
 			// 
-			// dateFromTextBox
+			// fromTextBox
 			// 
-			this.dateFromTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.fromTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.dateFromTextBox.BackColor = System.Drawing.Color.White;
-			this.dateFromTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.dateFromTextBox.Location = new System.Drawing.Point(184, 46);
-			this.dateFromTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.dateFromTextBox.Name = StringResources.StringTable.DecodeString(4595);
-			this.dateFromTextBox.Size = new System.Drawing.Size(836, 30);
-			this.dateFromTextBox.TabIndex = 5;
+			this.fromTextBox.BackColor = System.Drawing.Color.White;
+			this.fromTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.fromTextBox.Location = new System.Drawing.Point(184, 46);
+			this.fromTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.fromTextBox.Name = StringResources.StringTable.DecodeString(4595);
+			this.fromTextBox.Size = new System.Drawing.Size(836, 30);
+			this.fromTextBox.TabIndex = 5;
 			// 
-			// deleteCheckBox
+			// dateCheckBox
 			// 
-			this.deleteCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.dateCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.deleteCheckBox.AutoSize = true;
-			this.deleteCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.deleteCheckBox.Location = new System.Drawing.Point(25, 6);
-			this.deleteCheckBox.Margin = new System.Windows.Forms.Padding(4);
-			this.deleteCheckBox.Name = StringResources.StringTable.DecodeString(4618);
-			this.deleteCheckBox.Size = new System.Drawing.Size(131, 27);
-			this.deleteCheckBox.TabIndex = 0;
-			this.deleteCheckBox.Text = StringResources.StringTable.DecodeString(4643);
-			this.deleteCheckBox.UseVisualStyleBackColor = true;
+			this.dateCheckBox.AutoSize = true;
+			this.dateCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.dateCheckBox.Location = new System.Drawing.Point(25, 6);
+			this.dateCheckBox.Margin = new System.Windows.Forms.Padding(4);
+			this.dateCheckBox.Name = StringResources.StringTable.DecodeString(4618);
+			this.dateCheckBox.Size = new System.Drawing.Size(131, 27);
+			this.dateCheckBox.TabIndex = 0;
+			this.dateCheckBox.Text = StringResources.StringTable.DecodeString(4643);
+			this.dateCheckBox.UseVisualStyleBackColor = true;
 			// 
-			// dateToTextBox
+			// toTextBox
 			// 
-			this.dateToTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.toTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.dateToTextBox.BackColor = System.Drawing.Color.White;
-			this.dateToTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.dateToTextBox.Location = new System.Drawing.Point(184, 85);
-			this.dateToTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.dateToTextBox.Name = StringResources.StringTable.DecodeString(4664);
-			this.dateToTextBox.Size = new System.Drawing.Size(836, 30);
-			this.dateToTextBox.TabIndex = 7;
+			this.toTextBox.BackColor = System.Drawing.Color.White;
+			this.toTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.toTextBox.Location = new System.Drawing.Point(184, 85);
+			this.toTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.toTextBox.Name = StringResources.StringTable.DecodeString(4664);
+			this.toTextBox.Size = new System.Drawing.Size(836, 30);
+			this.toTextBox.TabIndex = 7;
 			// 
-			// dateFromPicker
+			// dateToPicker
 			// 
-			this.dateFromPicker.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.dateFromPicker.Location = new System.Drawing.Point(543, 4);
-			this.dateFromPicker.Margin = new System.Windows.Forms.Padding(4);
-			this.dateFromPicker.Name = StringResources.StringTable.DecodeString(4683);
-			this.dateFromPicker.Size = new System.Drawing.Size(332, 30);
-			this.dateFromPicker.TabIndex = 136;
+			this.dateToPicker.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.dateToPicker.Location = new System.Drawing.Point(543, 4);
+			this.dateToPicker.Margin = new System.Windows.Forms.Padding(4);
+			this.dateToPicker.Name = StringResources.StringTable.DecodeString(4683);
+			this.dateToPicker.Size = new System.Drawing.Size(332, 30);
+			this.dateToPicker.TabIndex = 136;
 			// 
 			// filterSubjectTextBox
 			// 
@@ -507,42 +507,42 @@ namespace EMLConverterWizard
 			this.filterSubjectTextBox.Size = new System.Drawing.Size(836, 30);
 			this.filterSubjectTextBox.TabIndex = 9;
 			// 
-			// dateToPicker
+			// dateFromPicker
 			// 
-			this.dateToPicker.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.dateToPicker.Location = new System.Drawing.Point(184, 5);
-			this.dateToPicker.Margin = new System.Windows.Forms.Padding(4);
-			this.dateToPicker.Name = StringResources.StringTable.DecodeString(4745);
-			this.dateToPicker.Size = new System.Drawing.Size(332, 30);
-			this.dateToPicker.TabIndex = 1;
+			this.dateFromPicker.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.dateFromPicker.Location = new System.Drawing.Point(184, 5);
+			this.dateFromPicker.Margin = new System.Windows.Forms.Padding(4);
+			this.dateFromPicker.Name = StringResources.StringTable.DecodeString(4745);
+			this.dateFromPicker.Size = new System.Drawing.Size(332, 30);
+			this.dateFromPicker.TabIndex = 1;
 			// 
-			// exportCheckBox
+			// subjectCheckBox
 			// 
-			this.exportCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.subjectCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.exportCheckBox.AutoSize = true;
-			this.exportCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.exportCheckBox.Location = new System.Drawing.Point(25, 124);
-			this.exportCheckBox.Margin = new System.Windows.Forms.Padding(4);
-			this.exportCheckBox.Name = StringResources.StringTable.DecodeString(4782);
-			this.exportCheckBox.Size = new System.Drawing.Size(95, 27);
-			this.exportCheckBox.TabIndex = 8;
-			this.exportCheckBox.Text = StringResources.StringTable.DecodeString(4813);
-			this.exportCheckBox.UseVisualStyleBackColor = true;
+			this.subjectCheckBox.AutoSize = true;
+			this.subjectCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.subjectCheckBox.Location = new System.Drawing.Point(25, 124);
+			this.subjectCheckBox.Margin = new System.Windows.Forms.Padding(4);
+			this.subjectCheckBox.Name = StringResources.StringTable.DecodeString(4782);
+			this.subjectCheckBox.Size = new System.Drawing.Size(95, 27);
+			this.subjectCheckBox.TabIndex = 8;
+			this.subjectCheckBox.Text = StringResources.StringTable.DecodeString(4813);
+			this.subjectCheckBox.UseVisualStyleBackColor = true;
 			// 
-			// enableLogCheckBox
+			// toCheckBox
 			// 
-			this.enableLogCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.toCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.enableLogCheckBox.AutoSize = true;
-			this.enableLogCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.enableLogCheckBox.Location = new System.Drawing.Point(25, 84);
-			this.enableLogCheckBox.Margin = new System.Windows.Forms.Padding(4);
-			this.enableLogCheckBox.Name = StringResources.StringTable.DecodeString(4828);
-			this.enableLogCheckBox.Size = new System.Drawing.Size(53, 27);
-			this.enableLogCheckBox.TabIndex = 6;
-			this.enableLogCheckBox.Text = StringResources.StringTable.DecodeString(4849);
-			this.enableLogCheckBox.UseVisualStyleBackColor = true;
+			this.toCheckBox.AutoSize = true;
+			this.toCheckBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(4526), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.toCheckBox.Location = new System.Drawing.Point(25, 84);
+			this.toCheckBox.Margin = new System.Windows.Forms.Padding(4);
+			this.toCheckBox.Name = StringResources.StringTable.DecodeString(4828);
+			this.toCheckBox.Size = new System.Drawing.Size(53, 27);
+			this.toCheckBox.TabIndex = 6;
+			this.toCheckBox.Text = StringResources.StringTable.DecodeString(4849);
+			this.toCheckBox.UseVisualStyleBackColor = true;
 			// 
 			// advancedCheckBox
 			// 
@@ -630,18 +630,18 @@ namespace EMLConverterWizard
 			this.portLabel.Text = StringResources.StringTable.DecodeString(5844);
 			this.portLabel.Visible = false;
 			// 
-			// hostTextBox
+			// targetUserTextBox
 			// 
-			this.hostTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.targetUserTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.hostTextBox.BackColor = System.Drawing.Color.White;
-			this.hostTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			this.hostTextBox.Location = new System.Drawing.Point(251, 59);
-			this.hostTextBox.Margin = new System.Windows.Forms.Padding(4);
-			this.hostTextBox.Name = StringResources.StringTable.DecodeString(5883);
-			this.hostTextBox.Size = new System.Drawing.Size(907, 27);
-			this.hostTextBox.TabIndex = 1;
-			this.hostTextBox.Visible = false;
+			this.targetUserTextBox.BackColor = System.Drawing.Color.White;
+			this.targetUserTextBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this.targetUserTextBox.Location = new System.Drawing.Point(251, 59);
+			this.targetUserTextBox.Margin = new System.Windows.Forms.Padding(4);
+			this.targetUserTextBox.Name = StringResources.StringTable.DecodeString(5883);
+			this.targetUserTextBox.Size = new System.Drawing.Size(907, 27);
+			this.targetUserTextBox.TabIndex = 1;
+			this.targetUserTextBox.Visible = false;
 			// 
 			// timeoutLabel
 			// 
@@ -721,14 +721,14 @@ namespace EMLConverterWizard
 			this.lookupLabel.TabIndex = 114;
 			this.lookupLabel.Text = StringResources.StringTable.DecodeString(6148);
 			// 
-			// folderComboBox
+			// savingOptionComboBox
 			// 
-			this.folderComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.savingOptionComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.folderComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.folderComboBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-			this.folderComboBox.FormattingEnabled = true;
-			this.folderComboBox.Items.AddRange(new object[] {
+			this.savingOptionComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.savingOptionComboBox.Font = new System.Drawing.Font(StringResources.StringTable.DecodeString(1), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+			this.savingOptionComboBox.FormattingEnabled = true;
+			this.savingOptionComboBox.Items.AddRange(new object[] {
             StringResources.StringTable.DecodeString(6195),
             StringResources.StringTable.DecodeString(6202),
             StringResources.StringTable.DecodeString(6209),
@@ -751,12 +751,12 @@ namespace EMLConverterWizard
             StringResources.StringTable.DecodeString(6442),
             StringResources.StringTable.DecodeString(6453),
             StringResources.StringTable.DecodeString(6474)});
-			this.folderComboBox.Location = new System.Drawing.Point(251, 17);
-			this.folderComboBox.Margin = new System.Windows.Forms.Padding(4);
-			this.folderComboBox.Name = StringResources.StringTable.DecodeString(6483);
-			this.folderComboBox.Size = new System.Drawing.Size(595, 26);
-			this.folderComboBox.TabIndex = 0;
-			this.folderComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplySavingOption);
+			this.savingOptionComboBox.Location = new System.Drawing.Point(251, 17);
+			this.savingOptionComboBox.Margin = new System.Windows.Forms.Padding(4);
+			this.savingOptionComboBox.Name = StringResources.StringTable.DecodeString(6483);
+			this.savingOptionComboBox.Size = new System.Drawing.Size(595, 26);
+			this.savingOptionComboBox.TabIndex = 0;
+			this.savingOptionComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplySavingOption);
 			// 
 			// directoryTextBox
 			// 

@@ -259,32 +259,32 @@ namespace EMLConverterWizard
             if (advancedCheckBox.Checked)
             {
                 dateFilterPanel.Visible = true;
-                deleteCheckBox.Visible = true;
-                archiveCheckBox.Visible = true;
-                exportCheckBox.Visible = true;
-                enableLogCheckBox.Visible = true;
+                dateCheckBox.Visible = true;
+                fromCheckBox.Visible = true;
+                subjectCheckBox.Visible = true;
+                toCheckBox.Visible = true;
                 dateLabel2.Visible = true;
-                dateToPicker.Visible = true;
                 dateFromPicker.Visible = true;
+                dateToPicker.Visible = true;
                 dateFromLabel.Visible = true;
-                dateFromTextBox.Visible = true;
-                dateToTextBox.Visible = true;
+                fromTextBox.Visible = true;
+                toTextBox.Visible = true;
                 filterSubjectTextBox.Visible = true;
             }
 
             else
             {
                 dateFilterPanel.Visible = false;
-                deleteCheckBox.Visible = false;
-                archiveCheckBox.Visible = false;
-                exportCheckBox.Visible = false;
-                enableLogCheckBox.Visible = false;
+                dateCheckBox.Visible = false;
+                fromCheckBox.Visible = false;
+                subjectCheckBox.Visible = false;
+                toCheckBox.Visible = false;
                 dateLabel2.Visible = false;
-                dateToPicker.Visible = false;
                 dateFromPicker.Visible = false;
+                dateToPicker.Visible = false;
                 dateFromLabel.Visible = false;
-                dateFromTextBox.Visible = false;
-                dateToTextBox.Visible = false;
+                fromTextBox.Visible = false;
+                toTextBox.Visible = false;
                 filterSubjectTextBox.Visible = false;
             }
         }
@@ -296,7 +296,7 @@ namespace EMLConverterWizard
 
         private void OnFillTreeCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            cancelButton.Enabled = true;
+            nextButton.Enabled = true;
         }
 
         private void OnDigitsKeyPress(object sender, KeyPressEventArgs e)

@@ -17,7 +17,7 @@ namespace EMLConverterWizard
             {
                 if (!attachmentLabel.InvokeRequired)
                 {
-                    cancelButton.Enabled = true;
+                    nextButton.Enabled = true;
                     attachmentLabel.Visible = false;
                 }
                 else
@@ -39,14 +39,14 @@ namespace EMLConverterWizard
                     clearLogButton.Visible = false;
                     cancelRequested = false;
                     optionsGroupBox.Visible = false;
-                    cancelButton.Enabled = true;
+                    nextButton.Enabled = true;
                     conversionProgressBar.Visible = false;
                     dateLabel.Visible = false;
                     percentLabel.Visible = false;
-                    cancelButton.Text = StringResources.StringTable.DecodeString(13333);
+                    nextButton.Text = StringResources.StringTable.DecodeString(13333);
 
                     isStopped = false;
-                    folderComboBox.Enabled = true;
+                    savingOptionComboBox.Enabled = true;
 
                     if ((savingOption == 0)
                         || (savingOption == 5)
@@ -74,13 +74,13 @@ namespace EMLConverterWizard
                         directoryTextBox.Visible = false;
                         actionButton.Visible = false;
                         portLabel.Visible = true;
-                        hostTextBox.Visible = true;
+                        targetUserTextBox.Visible = true;
                         timeoutLabel.Visible = true;
                         passwordTextBox.Visible = true;
-                        hostTextBox.Enabled = true;
+                        targetUserTextBox.Enabled = true;
                         passwordTextBox.Enabled = true;
-                        logTextBox.Enabled = true;
-                        exportPathTextBox.Enabled = true;
+                        imapHostTextBox.Enabled = true;
+                        imapPortTextBox.Enabled = true;
                     }
 
                     directoryTextBox.Enabled = true;
@@ -89,15 +89,15 @@ namespace EMLConverterWizard
                     directoryTextBox.Text = string.Empty;
 
                     advancedCheckBox.Enabled = true;
-                    deleteCheckBox.Enabled = true;
-                    archiveCheckBox.Enabled = true;
-                    exportCheckBox.Enabled = true;
-                    enableLogCheckBox.Enabled = true;
-                    dateToPicker.Enabled = true;
+                    dateCheckBox.Enabled = true;
+                    fromCheckBox.Enabled = true;
+                    subjectCheckBox.Enabled = true;
+                    toCheckBox.Enabled = true;
                     dateFromPicker.Enabled = true;
-                    dateFromTextBox.Enabled = true;
+                    dateToPicker.Enabled = true;
+                    fromTextBox.Enabled = true;
                     filterSubjectTextBox.Enabled = true;
-                    dateToTextBox.Enabled = true;
+                    toTextBox.Enabled = true;
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace EMLConverterWizard
 
             try
             {
-                if ((hostTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
+                if ((targetUserTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
                 {
                     if (savingOption == 15)
                         strErrMsg = StringResources.StringTable.DecodeString(13348);
@@ -135,10 +135,10 @@ namespace EMLConverterWizard
                 try
                 {
                     UpdateProgress(-1);
-                    NetworkCredential cc = new NetworkCredential(hostTextBox.Text, passwordTextBox.Text, "");
+                    NetworkCredential cc = new NetworkCredential(targetUserTextBox.Text, passwordTextBox.Text, "");
                     Client = EWSClient.GetEWSClient(StringResources.StringTable.DecodeString(13560), cc);
                     Client.UseSlashAsFolderSeparator = true;
-                    exchangeMailbox = Client.GetMailboxInfo(hostTextBox.Text);
+                    exchangeMailbox = Client.GetMailboxInfo(targetUserTextBox.Text);
 
                     if (Client == null)
                     {
@@ -189,27 +189,27 @@ namespace EMLConverterWizard
             {
                 if (!authPanel.InvokeRequired)
                 {
-                    cancelButton.Enabled = true;
+                    nextButton.Enabled = true;
                     exportThread = new Thread(new ThreadStart(ImportToExchange));
 
 
                     if (exportThread != null)
                     {
-                        cancelButton.Text = StringResources.StringTable.DecodeString(2327);
+                        nextButton.Text = StringResources.StringTable.DecodeString(2327);
 
                         actionButton.Enabled = false;
-                        hostTextBox.Enabled = false;
+                        targetUserTextBox.Enabled = false;
                         passwordTextBox.Enabled = false;
                         advancedCheckBox.Enabled = false;
-                        deleteCheckBox.Enabled = false;
-                        archiveCheckBox.Enabled = false;
-                        exportCheckBox.Enabled = false;
-                        enableLogCheckBox.Enabled = false;
-                        dateToPicker.Enabled = false;
+                        dateCheckBox.Enabled = false;
+                        fromCheckBox.Enabled = false;
+                        subjectCheckBox.Enabled = false;
+                        toCheckBox.Enabled = false;
                         dateFromPicker.Enabled = false;
-                        dateFromTextBox.Enabled = false;
+                        dateToPicker.Enabled = false;
+                        fromTextBox.Enabled = false;
                         filterSubjectTextBox.Enabled = false;
-                        dateToTextBox.Enabled = false;
+                        toTextBox.Enabled = false;
 
                         exportThread.Start();
                     }
@@ -232,7 +232,7 @@ namespace EMLConverterWizard
             try
             {
 
-                if ((hostTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
+                if ((targetUserTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
                 {
                     strErrMsg = string.Empty;
 
@@ -301,10 +301,10 @@ namespace EMLConverterWizard
                     }
                     else if (savingOption == 21)
                     {
-                        if ((logTextBox.Text.Trim() == string.Empty) || (exportPathTextBox.Text.Trim() == string.Empty))
+                        if ((imapHostTextBox.Text.Trim() == string.Empty) || (imapPortTextBox.Text.Trim() == string.Empty))
                         {
                             strErrMsg = string.Empty;
-                            if (logTextBox.Text.Trim() == string.Empty)
+                            if (imapHostTextBox.Text.Trim() == string.Empty)
                                 strErrMsg = StringResources.StringTable.DecodeString(14506);
                             else
                                 strErrMsg = StringResources.StringTable.DecodeString(14563);
@@ -316,11 +316,11 @@ namespace EMLConverterWizard
                         }
 
                         fpathemail = "";
-                        imapHost = logTextBox.Text;
-                        int.TryParse(exportPathTextBox.Text, out imapPort);
+                        imapHost = imapHostTextBox.Text;
+                        int.TryParse(imapPortTextBox.Text, out imapPort);
                     }
 
-                    imapUserName = hostTextBox.Text;
+                    imapUserName = targetUserTextBox.Text;
                     imapPassword = passwordTextBox.Text;
                     string loginid = imapUserName;
 
@@ -426,30 +426,30 @@ namespace EMLConverterWizard
             {
                 if (!authPanel.InvokeRequired)
                 {
-                    cancelButton.Enabled = true;
+                    nextButton.Enabled = true;
                     exportThread = new Thread(new ThreadStart(MigrateImapMailbox));
 
 
                     if (exportThread != null)
                     {
 
-                        cancelButton.Text = StringResources.StringTable.DecodeString(2327);
+                        nextButton.Text = StringResources.StringTable.DecodeString(2327);
 
                         actionButton.Enabled = false;
-                        hostTextBox.Enabled = false;
+                        targetUserTextBox.Enabled = false;
                         passwordTextBox.Enabled = false;
-                        logTextBox.Enabled = false;
-                        exportPathTextBox.Enabled = false;
+                        imapHostTextBox.Enabled = false;
+                        imapPortTextBox.Enabled = false;
                         advancedCheckBox.Enabled = false;
-                        deleteCheckBox.Enabled = false;
-                        archiveCheckBox.Enabled = false;
-                        exportCheckBox.Enabled = false;
-                        enableLogCheckBox.Enabled = false;
-                        dateToPicker.Enabled = false;
+                        dateCheckBox.Enabled = false;
+                        fromCheckBox.Enabled = false;
+                        subjectCheckBox.Enabled = false;
+                        toCheckBox.Enabled = false;
                         dateFromPicker.Enabled = false;
-                        dateFromTextBox.Enabled = false;
+                        dateToPicker.Enabled = false;
+                        fromTextBox.Enabled = false;
                         filterSubjectTextBox.Enabled = false;
-                        dateToTextBox.Enabled = false;
+                        toTextBox.Enabled = false;
 
 
                         exportThread.Start();

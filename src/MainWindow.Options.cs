@@ -33,19 +33,19 @@ namespace EMLConverterWizard
         private bool isAdvancedEdition;
 
         private System.Windows.Forms.SaveFileDialog saveFileDialog;
-        private System.Windows.Forms.ComboBox folderComboBox;
+        private System.Windows.Forms.ComboBox savingOptionComboBox;
         private System.Windows.Forms.Label folderLabel;
         private System.Windows.Forms.ComboBox folderComboBox2;
         private System.Windows.Forms.TextBox directoryTextBox;
-        private System.Windows.Forms.CheckBox exportCheckBox;
+        private System.Windows.Forms.CheckBox subjectCheckBox;
         private System.Windows.Forms.TextBox filterSubjectTextBox;
-        private System.Windows.Forms.CheckBox enableLogCheckBox;
-        private System.Windows.Forms.TextBox dateToTextBox;
-        private System.Windows.Forms.DateTimePicker dateToPicker;
-        private System.Windows.Forms.TextBox dateFromTextBox;
+        private System.Windows.Forms.CheckBox toCheckBox;
+        private System.Windows.Forms.TextBox toTextBox;
         private System.Windows.Forms.DateTimePicker dateFromPicker;
-        private System.Windows.Forms.CheckBox deleteCheckBox;
-        private System.Windows.Forms.CheckBox archiveCheckBox;
+        private System.Windows.Forms.TextBox fromTextBox;
+        private System.Windows.Forms.DateTimePicker dateToPicker;
+        private System.Windows.Forms.CheckBox dateCheckBox;
+        private System.Windows.Forms.CheckBox fromCheckBox;
 
         private string tarFilePath;
         private string fileFilter;
@@ -56,7 +56,7 @@ namespace EMLConverterWizard
         {
             nameFormat = 0;
             folderComboBox2.SelectedIndex = 0;
-            folderComboBox.SelectedIndex = 0;
+            savingOptionComboBox.SelectedIndex = 0;
             savingOption = 0;
             folderComboBox2.Visible = false;
             folderLabel.Visible = false;
@@ -76,23 +76,23 @@ namespace EMLConverterWizard
 
             if (isAdvancedEdition != true)
             {
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
-                folderComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
+                savingOptionComboBox.Items.RemoveAt(5);
             }
 
             return true;
@@ -131,7 +131,7 @@ namespace EMLConverterWizard
 
             try
             {
-                if (exportCheckBox.Checked == true)
+                if (subjectCheckBox.Checked == true)
                 {
                     numberOfCriteria++;
                     if (subject.Length > 0)
@@ -163,7 +163,7 @@ namespace EMLConverterWizard
 
             try
             {
-                if (archiveCheckBox.Checked == true)
+                if (fromCheckBox.Checked == true)
                 {
                     numberOfCriteria++;
                     if (sender.Length > 0)
@@ -181,7 +181,7 @@ namespace EMLConverterWizard
                         sender = sender.Replace('\t', '_');
                         sender = sender.Replace('\n', '_');
                     }
-                    string sendToSearch = dateFromTextBox.Text.ToString();
+                    string sendToSearch = fromTextBox.Text.ToString();
                     if (sender.Length > 0 && sendToSearch.Length > 0)
                     {
                         if (sender.ToLower().IndexOf(sendToSearch.ToLower(), 0) != -1)
@@ -195,7 +195,7 @@ namespace EMLConverterWizard
 
             try
             {
-                if (enableLogCheckBox.Checked == true)
+                if (toCheckBox.Checked == true)
                 {
                     numberOfCriteria++;
                     if (sendee.Length > 0)
@@ -213,7 +213,7 @@ namespace EMLConverterWizard
                         sendee = sendee.Replace('\t', '_');
                         sendee = sendee.Replace('\n', '_');
                     }
-                    string senderToSearch = dateToTextBox.Text.ToString();
+                    string senderToSearch = toTextBox.Text.ToString();
                     if (sendee.Length > 0 && senderToSearch.Length > 0)
                     {
                         if (sendee.ToLower().IndexOf(senderToSearch.ToLower(), 0) != -1)
@@ -227,11 +227,11 @@ namespace EMLConverterWizard
 
             try
             {
-                if (deleteCheckBox.Checked == true)
+                if (dateCheckBox.Checked == true)
                 {
                     numberOfCriteria++;
-                    DateTime dtStart = dateToPicker.Value;
-                    DateTime dtEnd = dateFromPicker.Value;
+                    DateTime dtStart = dateFromPicker.Value;
+                    DateTime dtEnd = dateToPicker.Value;
 
                     DateTime begin = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day);
                     DateTime recTime = new DateTime(date.Year, date.Month, date.Day);

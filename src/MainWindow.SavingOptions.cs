@@ -19,7 +19,7 @@ namespace EMLConverterWizard
             actionButton.Enabled = true;
 
             includeSubfoldersCheckBox.Checked = false;
-            savingOption = folderComboBox.SelectedIndex;
+            savingOption = savingOptionComboBox.SelectedIndex;
 
             if (savingOption == 0)
             {
@@ -27,13 +27,13 @@ namespace EMLConverterWizard
                 directoryTextBox.Visible = true;
                 actionButton.Visible = true;
                 portLabel.Visible = false;
-                hostTextBox.Visible = false;
+                targetUserTextBox.Visible = false;
                 timeoutLabel.Visible = false;
                 passwordTextBox.Visible = false;
                 subjectFilterLabel.Visible = false;
                 pathLabel.Visible = false;
-                logTextBox.Visible = false;
-                exportPathTextBox.Visible = false;
+                imapHostTextBox.Visible = false;
+                imapPortTextBox.Visible = false;
                 includeSubfoldersCheckBox.Visible = false;
                 folderComboBox2.Visible = false;
                 folderLabel.Visible = false;
@@ -79,7 +79,7 @@ namespace EMLConverterWizard
 
 
                     portLabel.Visible = true;
-                    hostTextBox.Visible = true;
+                    targetUserTextBox.Visible = true;
                     timeoutLabel.Visible = true;
                     passwordTextBox.Visible = true;
 
@@ -90,15 +90,15 @@ namespace EMLConverterWizard
                     {
                         subjectFilterLabel.Visible = true;
                         pathLabel.Visible = true;
-                        logTextBox.Visible = true;
-                        exportPathTextBox.Visible = true;
+                        imapHostTextBox.Visible = true;
+                        imapPortTextBox.Visible = true;
                     }
                     else
                     {
                         subjectFilterLabel.Visible = false;
                         pathLabel.Visible = false;
-                        logTextBox.Visible = false;
-                        exportPathTextBox.Visible = false;
+                        imapHostTextBox.Visible = false;
+                        imapPortTextBox.Visible = false;
                     }
                 }
                 else if (savingOption == 12)
@@ -108,13 +108,13 @@ namespace EMLConverterWizard
                     actionButton.Visible = true;
 
                     portLabel.Visible = false;
-                    hostTextBox.Visible = false;
+                    targetUserTextBox.Visible = false;
                     timeoutLabel.Visible = false;
                     passwordTextBox.Visible = false;
                     subjectFilterLabel.Visible = false;
                     pathLabel.Visible = false;
-                    logTextBox.Visible = false;
-                    exportPathTextBox.Visible = false;
+                    imapHostTextBox.Visible = false;
+                    imapPortTextBox.Visible = false;
                     includeSubfoldersCheckBox.Visible = false;
                     folderComboBox2.Visible = false;
                     folderLabel.Visible = false;
@@ -147,13 +147,13 @@ namespace EMLConverterWizard
                     actionButton.Visible = true;
 
                     portLabel.Visible = false;
-                    hostTextBox.Visible = false;
+                    targetUserTextBox.Visible = false;
                     timeoutLabel.Visible = false;
                     passwordTextBox.Visible = false;
                     subjectFilterLabel.Visible = false;
                     pathLabel.Visible = false;
-                    logTextBox.Visible = false;
-                    exportPathTextBox.Visible = false;
+                    imapHostTextBox.Visible = false;
+                    imapPortTextBox.Visible = false;
 
 
 

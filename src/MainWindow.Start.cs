@@ -15,18 +15,18 @@ namespace EMLConverterWizard
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TabControl mainTabControl;
         private System.Windows.Forms.TabPage firstTabPage;
-        private System.Windows.Forms.Button cancelButton;
+        private System.Windows.Forms.Button nextButton;
         private System.Windows.Forms.ImageList treeImageList;
-        private System.Windows.Forms.Button convertButton;
+        private System.Windows.Forms.Button backButton;
         private System.Windows.Forms.Panel logPanel;
         private System.Windows.Forms.Label sourceLabel;
         private System.Windows.Forms.TextBox sourceTextBox;
         private System.Windows.Forms.Label destinationLabel;
-        private System.Windows.Forms.TextBox destinationTextBox;
+        private System.Windows.Forms.TextBox sourcePasswordTextBox;
         private System.Windows.Forms.Panel authPanel;
-        private System.Windows.Forms.TextBox exportPathTextBox;
+        private System.Windows.Forms.TextBox imapPortTextBox;
         private System.Windows.Forms.Label pathLabel;
-        private System.Windows.Forms.TextBox logTextBox;
+        private System.Windows.Forms.TextBox imapHostTextBox;
         private System.Windows.Forms.Label subjectFilterLabel;
         private System.Windows.Forms.Label percentLabel;
         private System.Windows.Forms.Panel dateFilterPanel;
@@ -35,7 +35,7 @@ namespace EMLConverterWizard
         private System.Windows.Forms.CheckBox advancedCheckBox;
         private System.Windows.Forms.CheckBox includeSubfoldersCheckBox;
         private System.Windows.Forms.Label portLabel;
-        private System.Windows.Forms.TextBox hostTextBox;
+        private System.Windows.Forms.TextBox targetUserTextBox;
         private System.Windows.Forms.Label timeoutLabel;
         private System.Windows.Forms.TextBox passwordTextBox;
         private System.Windows.Forms.Button actionButton;
@@ -182,18 +182,18 @@ namespace EMLConverterWizard
                 sourceLabel.Visible = bAccount;
                 sourceTextBox.Visible = bAccount;
                 destinationLabel.Visible = bAccount;
-                destinationTextBox.Visible = bAccount;
+                sourcePasswordTextBox.Visible = bAccount;
                 filterLabel.Visible = bAccount;
                 subjectLabel.Visible = bAccount;
                 bodyLabel.Visible = bAccount;
                 sourceTextBox.Enabled = (iScreenNo == 1);
-                destinationTextBox.Enabled = (iScreenNo == 1);
+                sourcePasswordTextBox.Enabled = (iScreenNo == 1);
                 attachmentLabel.Visible = (iScreenNo == 2) && blSuccessAuth;
                 folderTree.Visible = (iScreenNo == 3);
                 optionsGroupBox.Visible = false;
                 authPanel.Visible = (iScreenNo == 4);
-                convertButton.Enabled = (iScreenNo > 1);
-                cancelButton.Enabled = true;
+                backButton.Enabled = (iScreenNo > 1);
+                nextButton.Enabled = true;
             }
             catch
             {

@@ -14,7 +14,7 @@ namespace EMLConverterWizard
         // this function advances the wizard and starts the selected conversion.
         void StartConversion(object sender, System.EventArgs e)
         {            
-            if (((currentMode + 1) == 2) && ((sourceTextBox.Text == string.Empty) || (destinationTextBox.Text == string.Empty)))
+            if (((currentMode + 1) == 2) && ((sourceTextBox.Text == string.Empty) || (sourcePasswordTextBox.Text == string.Empty)))
             {
                 mainTabControl.SelectedTab.Text = StringTable.DecodeString(1939);
                 string szMessage = "Please enter valid Username or Password to proceed next step.";
@@ -50,7 +50,7 @@ namespace EMLConverterWizard
                 {
                     try
                     {
-                        if (cancelButton.Text == "Export")
+                        if (nextButton.Text == "Export")
                         {
                             if (exportThread != null)
                                 exportThread.Suspend();
@@ -76,7 +76,7 @@ namespace EMLConverterWizard
                         }
                         if (advancedCheckBox.Checked)
                         {
-                            if (exportCheckBox.Checked)
+                            if (subjectCheckBox.Checked)
                             {
                                 if (filterSubjectTextBox.Text.Length == 0)
                                 {
@@ -86,9 +86,9 @@ namespace EMLConverterWizard
                                     return;
                                 }
                             }
-                            if (archiveCheckBox.Checked)
+                            if (fromCheckBox.Checked)
                             {
-                                if (dateFromTextBox.Text.Length == 0)
+                                if (fromTextBox.Text.Length == 0)
                                 {
                                     string szMessage = "Please enter the valid To Address.";
                                     MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
@@ -96,9 +96,9 @@ namespace EMLConverterWizard
                                     return;
                                 }
                             }
-                            if (enableLogCheckBox.Checked)
+                            if (toCheckBox.Checked)
                             {
-                                if (dateToTextBox.Text.Length == 0)
+                                if (toTextBox.Text.Length == 0)
                                 {
                                     string szMessage = "Please enter the Address Info.";
                                     MessageBoxButtons Messagebuttons = MessageBoxButtons.OK;
@@ -121,11 +121,11 @@ namespace EMLConverterWizard
                                 strDate = currentTime.ToString(StringTable.DecodeString(2678));
                             }
                             directoryTextBox.Text = strDate;
-                            cancelButton.Text = "Export";
-                            hostTextBox.Enabled = false;
+                            nextButton.Text = "Export";
+                            targetUserTextBox.Enabled = false;
                             passwordTextBox.Enabled = false;
-                            logTextBox.Enabled = false;
-                            exportPathTextBox.Enabled = false;
+                            imapHostTextBox.Enabled = false;
+                            imapPortTextBox.Enabled = false;
                             conversionWorker.RunWorkerAsync();
                         }
                         else
@@ -187,21 +187,21 @@ namespace EMLConverterWizard
                                     }
                                     if (exportThread != null)
                                     {
-                                        cancelButton.Text = "Export";
+                                        nextButton.Text = "Export";
                                         actionButton.Enabled = false;
                                         folderComboBox2.Visible = false;
                                         folderLabel.Visible = false;
-                                        folderComboBox.Enabled = false;
+                                        savingOptionComboBox.Enabled = false;
                                         advancedCheckBox.Enabled = false;
-                                        deleteCheckBox.Enabled = false;
-                                        archiveCheckBox.Enabled = false;
-                                        exportCheckBox.Enabled = false;
-                                        enableLogCheckBox.Enabled = false;
-                                        dateToPicker.Enabled = false;
+                                        dateCheckBox.Enabled = false;
+                                        fromCheckBox.Enabled = false;
+                                        subjectCheckBox.Enabled = false;
+                                        toCheckBox.Enabled = false;
                                         dateFromPicker.Enabled = false;
-                                        dateFromTextBox.Enabled = false;
+                                        dateToPicker.Enabled = false;
+                                        fromTextBox.Enabled = false;
                                         filterSubjectTextBox.Enabled = false;
-                                        dateToTextBox.Enabled = false;
+                                        toTextBox.Enabled = false;
                                     }
                                     exportThread.Start();
                                 }
@@ -213,20 +213,20 @@ namespace EMLConverterWizard
                                         exportThread = new Thread(new ThreadStart(ConvertToNotesDatabase));
                                     if (exportThread != null)
                                     {
-                                        cancelButton.Text = "Export";
+                                        nextButton.Text = "Export";
                                         folderComboBox2.Visible = false;
                                         folderLabel.Visible = false;
-                                        folderComboBox.Enabled = false;
+                                        savingOptionComboBox.Enabled = false;
                                         advancedCheckBox.Enabled = false;
-                                        deleteCheckBox.Enabled = false;
-                                        archiveCheckBox.Enabled = false;
-                                        exportCheckBox.Enabled = false;
-                                        enableLogCheckBox.Enabled = false;
-                                        dateToPicker.Enabled = false;
+                                        dateCheckBox.Enabled = false;
+                                        fromCheckBox.Enabled = false;
+                                        subjectCheckBox.Enabled = false;
+                                        toCheckBox.Enabled = false;
                                         dateFromPicker.Enabled = false;
-                                        dateFromTextBox.Enabled = false;
+                                        dateToPicker.Enabled = false;
+                                        fromTextBox.Enabled = false;
                                         filterSubjectTextBox.Enabled = false;
-                                        dateToTextBox.Enabled = false;
+                                        toTextBox.Enabled = false;
                                     }
                                     exportThread.Start();
                                 }
@@ -253,19 +253,19 @@ namespace EMLConverterWizard
                 {
                     try
                     {
-                        cancelButton.Enabled = false;
+                        nextButton.Enabled = false;
                         sourceTextBox.Enabled = false;
-                        destinationTextBox.Enabled = false;
+                        sourcePasswordTextBox.Enabled = false;
                         signInThread = new Thread(new ThreadStart(ConnectToImapServer));
 
                         userName = sourceTextBox.Text.Trim();
-                        password = destinationTextBox.Text.Trim();
+                        password = sourcePasswordTextBox.Text.Trim();
 
                         signInThread.Start();
                     }
                     catch
                     {
-                        cancelButton.Enabled = true;
+                        nextButton.Enabled = true;
                     }
                 }
                 else if (currentMode == 3)
@@ -275,7 +275,7 @@ namespace EMLConverterWizard
                         optionsGroupBox.Visible = true;
                         folderTree.Nodes.Clear();
                         clearLogButton.Visible = true;
-                        cancelButton.Enabled = false;
+                        nextButton.Enabled = false;
                         searchWorker.RunWorkerAsync();
                     }
                 }

@@ -148,8 +148,8 @@ namespace EMLConverterWizard.Tests
                     h.Choose(14, "Drafts");
                     Assert.Contains(Harness.Text(2776), h.Messages);
                     Directory.CreateDirectory(Path.Combine(config, "Thunderbird", "Profiles", "x1y2z3.backup"));
-                    h.Field<ComboBox>("folderComboBox").SelectedIndex = 2;
-                    h.Field<ComboBox>("folderComboBox").SelectedIndex = 14;
+                    h.Field<ComboBox>("savingOptionComboBox").SelectedIndex = 2;
+                    h.Field<ComboBox>("savingOptionComboBox").SelectedIndex = 14;
                     Assert.Contains(Harness.Text(10370), h.Messages);
                     h.Run();
                     Assert.Null(h.Field<System.Threading.Thread>("exportThread"));
@@ -221,17 +221,17 @@ namespace EMLConverterWizard.Tests
                 Harness.Export(2, destination, h =>
                 {
                     h.Field<CheckBox>("advancedCheckBox").Checked = true;
-                    h.Field<CheckBox>("exportCheckBox").Checked = subject.Length > 0;
+                    h.Field<CheckBox>("subjectCheckBox").Checked = subject.Length > 0;
                     h.Field<TextBox>("filterSubjectTextBox").Text = subject;
-                    h.Field<CheckBox>("archiveCheckBox").Checked = from.Length > 0;
-                    h.Field<TextBox>("dateFromTextBox").Text = from;
-                    h.Field<CheckBox>("enableLogCheckBox").Checked = to.Length > 0;
-                    h.Field<TextBox>("dateToTextBox").Text = to;
-                    h.Field<CheckBox>("deleteCheckBox").Checked = start != null;
+                    h.Field<CheckBox>("fromCheckBox").Checked = from.Length > 0;
+                    h.Field<TextBox>("fromTextBox").Text = from;
+                    h.Field<CheckBox>("toCheckBox").Checked = to.Length > 0;
+                    h.Field<TextBox>("toTextBox").Text = to;
+                    h.Field<CheckBox>("dateCheckBox").Checked = start != null;
                     if (start != null)
                     {
-                        h.Field<DateTimePicker>("dateToPicker").Value = DateTime.Parse(start);
-                        h.Field<DateTimePicker>("dateFromPicker").Value = DateTime.Parse(end);
+                        h.Field<DateTimePicker>("dateFromPicker").Value = DateTime.Parse(start);
+                        h.Field<DateTimePicker>("dateToPicker").Value = DateTime.Parse(end);
                     }
                 }, "INBOX");
                 IEnumerable<string> subjects = Directory.GetFiles(Path.Combine(destination, "Root", "INBOX")).Select(f => MimeMessage.Load(f).Subject);
@@ -240,9 +240,9 @@ namespace EMLConverterWizard.Tests
         }
 
         [Theory]
-        [InlineData("exportCheckBox", "Please enter the valid From Address.")]
-        [InlineData("archiveCheckBox", "Please enter the valid To Address.")]
-        [InlineData("enableLogCheckBox", "Please enter the Address Info.")]
+        [InlineData("subjectCheckBox", "Please enter the valid From Address.")]
+        [InlineData("fromCheckBox", "Please enter the valid To Address.")]
+        [InlineData("toCheckBox", "Please enter the Address Info.")]
         public void AnEmptyFilterFieldWarnsAndExportsNothing(string filter, string warning)
         {
             Harness.InNewFolder(folder =>
@@ -276,8 +276,8 @@ namespace EMLConverterWizard.Tests
                     int asked = 0;
                     h.Answer = text => text == question && asked++ == 0 ? DialogResult.Yes : DialogResult.No;
                     h.Field<CheckBox>("advancedCheckBox").Checked = from.Length > 0;
-                    h.Field<CheckBox>("archiveCheckBox").Checked = from.Length > 0;
-                    h.Field<TextBox>("dateFromTextBox").Text = from;
+                    h.Field<CheckBox>("fromCheckBox").Checked = from.Length > 0;
+                    h.Field<TextBox>("fromTextBox").Text = from;
                 }, "INBOX");
                 Assert.Single(messages, m => m == question);
                 Assert.Contains(Done, string.Join("|", messages));
@@ -306,10 +306,10 @@ namespace EMLConverterWizard.Tests
                     h.ScanFolders();
                     h.Choose(2, "Archive");
                     h.Field<TextBox>("directoryTextBox").Text = destination;
-                    h.Click("cancelButton");
+                    h.Click("nextButton");
                     string archive = Path.Combine(destination, "Root", "Archive");
                     Assert.True(h.WaitFor(() => Directory.Exists(archive) && Directory.GetFiles(archive).Length > 0, 60));
-                    Assert.Equal("Export", h.Field<Button>("cancelButton").Text);
+                    Assert.Equal("Export", h.Field<Button>("nextButton").Text);
                     h.Run();
                     Assert.Contains("Do you want to export the selected content?", h.Messages);
                     Assert.Contains("Number of files converted from [Primary] ", string.Join("|", h.Messages));

@@ -109,8 +109,8 @@ namespace EMLConverterWizard.Tests
         public void SignIn(string address, string password)
         {
             Field<TextBox>("sourceTextBox").Text = address;
-            Field<TextBox>("destinationTextBox").Text = password;
-            Click("cancelButton");
+            Field<TextBox>("sourcePasswordTextBox").Text = password;
+            Click("nextButton");
             Assert.True(WaitFor(() => !Field<Thread>("signInThread").IsAlive, 120));
             Pump(200);
         }
@@ -120,8 +120,8 @@ namespace EMLConverterWizard.Tests
         {
             SignIn("owner@example.com", "ownerpass");
             Assert.Equal(2, Field<int>("currentMode"));
-            Click("cancelButton");
-            Assert.True(WaitFor(() => !Field<System.ComponentModel.BackgroundWorker>("searchWorker").IsBusy && Field<Button>("cancelButton").Enabled, 120));
+            Click("nextButton");
+            Assert.True(WaitFor(() => !Field<System.ComponentModel.BackgroundWorker>("searchWorker").IsBusy && Field<Button>("nextButton").Enabled, 120));
         }
 
         // The tree node of a mailbox folder, shown as "Name: count".
@@ -146,16 +146,16 @@ namespace EMLConverterWizard.Tests
         {
             foreach (string folder in folders)
                 Folder(folder).Checked = true;
-            Click("cancelButton");
+            Click("nextButton");
             Assert.Equal(4, Field<int>("currentMode"));
-            Field<ComboBox>("folderComboBox").SelectedIndex = option;
+            Field<ComboBox>("savingOptionComboBox").SelectedIndex = option;
             Pump(100);
         }
 
         // Presses Next on the saving options and waits until the export has ended.
         public void Run()
         {
-            Click("cancelButton");
+            Click("nextButton");
             Assert.True(WaitFor(() => !Field<System.ComponentModel.BackgroundWorker>("conversionWorker").IsBusy
                 && (Field<Thread>("exportThread") == null || !Field<Thread>("exportThread").IsAlive), 300));
             Pump(300);

@@ -18,8 +18,8 @@ namespace EMLConverterWizard.Tests
                 Assert.Equal(2, h.Field<int>("currentMode"));
                 Assert.Equal(Harness.Text(10608), h.Field<Label>("attachmentLabel").Text);
                 Assert.Equal("imap.secureserver.net", h.Field<string>("host"));
-                h.Click("cancelButton");
-                Assert.True(h.WaitFor(() => h.Folder("Archive") != null && h.Field<Button>("cancelButton").Enabled, 60));
+                h.Click("nextButton");
+                Assert.True(h.WaitFor(() => h.Folder("Archive") != null && h.Field<Button>("nextButton").Enabled, 60));
                 Assert.Equal(3, h.Field<int>("currentMode"));
                 Assert.True(h.Field<TreeView>("folderTree").Visible);
                 foreach (string folder in new[] { "INBOX: 5", "Sent: 3", "Drafts: 2", "Archive: 28", "Projects: 3", "2024: 2" })
@@ -67,7 +67,7 @@ namespace EMLConverterWizard.Tests
             using (Harness h = new Harness())
             {
                 h.SignIn("owner@example.com", "ownerpass");
-                h.Field<Button>("cancelButton").PerformClick();
+                h.Field<Button>("nextButton").PerformClick();
                 Assert.True(h.Field<Button>("clearLogButton").Visible);
                 h.Field<Button>("clearLogButton").PerformClick();
                 Assert.True(h.WaitFor(() => !h.Field<System.ComponentModel.BackgroundWorker>("searchWorker").IsBusy, 60));
@@ -108,7 +108,7 @@ namespace EMLConverterWizard.Tests
             Mailbox.Empty("backup@example.org");
             Harness.Export(21, null, h =>
             {
-                Assert.Equal("993", h.Field<TextBox>("exportPathTextBox").Text);
+                Assert.Equal("993", h.Field<TextBox>("imapPortTextBox").Text);
                 Type(h, "backup@example.org", "mail.example.org");
             }, "Sent");
             Assert.Equal(3, Mailbox.Folders("backup@example.org").Single(f => f.Key.EndsWith("/Root/Sent")).Value);
@@ -128,10 +128,10 @@ namespace EMLConverterWizard.Tests
             {
                 h.ScanFolders();
                 h.Choose(option, "INBOX");
-                h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
+                h.Field<TextBox>("targetUserTextBox").Text = "backup@example.org";
                 h.Run();
                 Assert.Contains(Harness.Text(message), h.Messages);
-                Assert.Equal(Harness.Text(13333), h.Field<Button>("cancelButton").Text);
+                Assert.Equal(Harness.Text(13333), h.Field<Button>("nextButton").Text);
             }
         }
 
@@ -144,10 +144,10 @@ namespace EMLConverterWizard.Tests
         // Types the target account as a user does: address, password and, for any IMAP server, the host.
         static void Type(Harness h, string user, string host)
         {
-            h.Field<TextBox>("hostTextBox").Text = user;
+            h.Field<TextBox>("targetUserTextBox").Text = user;
             h.Field<TextBox>("passwordTextBox").Text = "backuppass";
             if (host != null)
-                h.Field<TextBox>("logTextBox").Text = host;
+                h.Field<TextBox>("imapHostTextBox").Text = host;
         }
     }
 }

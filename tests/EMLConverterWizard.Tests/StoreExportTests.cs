@@ -139,7 +139,7 @@ namespace EMLConverterWizard.Tests
         // Types the address and password of the target mailbox (Office 365, Exchange).
         static void TypeAccount(Harness h)
         {
-            h.Field<TextBox>("hostTextBox").Text = "backup@example.org";
+            h.Field<TextBox>("targetUserTextBox").Text = "backup@example.org";
             h.Field<TextBox>("passwordTextBox").Text = "backuppass";
         }
 

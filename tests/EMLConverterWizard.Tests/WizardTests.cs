@@ -16,14 +16,14 @@ namespace EMLConverterWizard.Tests
                 Assert.Equal(1, h.Field<int>("currentMode"));
                 Assert.Equal("GoDaddy Email Backup Wizard", h.Window.Text);
                 Assert.Equal(h.Window.Text, h.Field<string>("messageCaption"));
-                Assert.Equal("Next", h.Field<Button>("cancelButton").Text);
-                Assert.Equal(Harness.Text(3903), h.Field<Button>("convertButton").Text);
-                Assert.False(h.Field<Button>("convertButton").Enabled);
+                Assert.Equal("Next", h.Field<Button>("nextButton").Text);
+                Assert.Equal(Harness.Text(3903), h.Field<Button>("backButton").Text);
+                Assert.False(h.Field<Button>("backButton").Enabled);
                 Assert.Equal(Harness.Text(3994), h.Field<Label>("sourceLabel").Text);
                 Assert.True(h.Field<TextBox>("sourceTextBox").Visible && h.Field<TextBox>("sourceTextBox").Enabled);
                 Assert.False(h.Field<TreeView>("folderTree").Visible);
                 Assert.False(h.Field<Panel>("authPanel").Visible);
-                ComboBox options = h.Field<ComboBox>("folderComboBox");
+                ComboBox options = h.Field<ComboBox>("savingOptionComboBox");
                 Assert.Equal(22, options.Items.Count);
                 Assert.Equal("PST", options.Items[0]);
                 Assert.Equal("Thunderbird", options.Items[14]);
@@ -40,12 +40,12 @@ namespace EMLConverterWizard.Tests
             using (Harness h = new Harness())
             {
                 h.Field<TextBox>("sourceTextBox").Text = "owner@example.com";
-                h.Click("cancelButton");
+                h.Click("nextButton");
                 Assert.True(h.WaitForMessage("Please enter valid Username or Password", 5));
                 Assert.Equal(1, h.Field<int>("currentMode"));
                 h.Field<TextBox>("sourceTextBox").Text = "";
-                h.Field<TextBox>("destinationTextBox").Text = "ownerpass";
-                h.Click("cancelButton");
+                h.Field<TextBox>("sourcePasswordTextBox").Text = "ownerpass";
+                h.Click("nextButton");
                 Assert.True(h.WaitFor(() => h.Messages.Count == 2, 5));
                 Assert.Equal(1, h.Field<int>("currentMode"));
                 Assert.Null(h.Field<System.Threading.Thread>("signInThread"));
@@ -77,7 +77,7 @@ namespace EMLConverterWizard.Tests
                     Assert.True(h.Field<bool>("isOfficeInstalled"));
                     h.Click("resumeButton");
                     Assert.True(h.Field<bool>("isOfficeInstalled"));
-                    Assert.Equal(22, h.Field<ComboBox>("folderComboBox").Items.Count);
+                    Assert.Equal(22, h.Field<ComboBox>("savingOptionComboBox").Items.Count);
                 }
             }
             finally
