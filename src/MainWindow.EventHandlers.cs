@@ -304,13 +304,13 @@ namespace EMLConverterWizard
 
         private void OnBuyLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process process = System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(8681)));
+            System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(8681)));
         }
 
         private void OnSupportLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
-            System.Diagnostics.Process process = System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(9864)));
+            System.Diagnostics.Process.Start(new ProcessStartInfo(StringTable.DecodeString(9864)));
         }
 
         private void OnHelpLinkOpened(object sender, LinkLabelLinkClickedEventArgs e)

@@ -33,11 +33,11 @@ namespace EMLConverterWizard
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
                 
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result11 = TopMostMessageBox.Show(msg, messageCaption);
+                    TopMostMessageBox.Show(msg, messageCaption);
                 }
                 if (Directory.Exists(strDestDir))
                 {
@@ -74,7 +74,7 @@ namespace EMLConverterWizard
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                    TopMostMessageBox.Show(msg, messageCaption);
                 }
                 if (Directory.Exists(strDestDir))
                 {
@@ -105,11 +105,11 @@ namespace EMLConverterWizard
                 msg += "\r\n" + directoryTextBox.Text.Trim();
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result11 = TopMostMessageBox.Show(msg, messageCaption);
+                    TopMostMessageBox.Show(msg, messageCaption);
                 }
                 if (Directory.Exists(strDestDir))
                     System.Diagnostics.Process.Start("explorer.exe", "\"" + strDestDir + "\"");
@@ -139,11 +139,11 @@ namespace EMLConverterWizard
                 msg += "\r\n" + directoryTextBox.Text.Trim();
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result11 = TopMostMessageBox.Show(msg, messageCaption);
+                    TopMostMessageBox.Show(msg, messageCaption);
                 }
                 if (Directory.Exists(strDestDir))
                 {
@@ -176,7 +176,7 @@ namespace EMLConverterWizard
                     if (ole == 4)
                     {
                         string msg = "This files requires Microsoft Word in order to carry out the conversion. No suitable version of Microsoft Word was detected.";
-                        System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                        TopMostMessageBox.Show(msg, messageCaption);
                         return;
                     }
                 }
@@ -206,7 +206,7 @@ namespace EMLConverterWizard
                 if (isOfficeInstalled == true)
                 {
                     msg1 = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg1, messageCaption);
+                    TopMostMessageBox.Show(msg1, messageCaption);
                 }
                 if (Directory.Exists(strDestDir))
                 {
@@ -300,11 +300,11 @@ namespace EMLConverterWizard
                 msg += " \r\n" + outputdest;
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
-                    System.Windows.Forms.DialogResult result11 = TopMostMessageBox.Show(msg, messageCaption);
+                    TopMostMessageBox.Show(msg, messageCaption);
                 }
 
                 if (Directory.Exists(strDestDir))
@@ -335,7 +335,7 @@ namespace EMLConverterWizard
                 msg += "\r\n" + directoryTextBox.Text.Trim();
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
@@ -370,7 +370,7 @@ namespace EMLConverterWizard
                 msg += "\r\n" + directoryTextBox.Text.Trim();
                 string strDestDir = directoryTextBox.Text;
                 ResetFormState();
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(msg, messageCaption);
+                TopMostMessageBox.Show(msg, messageCaption);
                 if (isOfficeInstalled == true)
                 {
                     msg = "For sub folder, the conversion depends on version of Adobe, installed in your system. It may get converted in your 'Pdf document' as a Microsoft word format.";
@@ -527,7 +527,7 @@ namespace EMLConverterWizard
             {
                 if (includeSubfoldersCheckBox.Checked)
                 {
-                    int index = strSourceDirectory.ToString().LastIndexOf('\\');
+                    int index = strSourceDirectory.LastIndexOf('\\');
                     if (index != -1)
                         directoryTextBox.Text = strSourceDirectory.Substring(0, index);
                     else

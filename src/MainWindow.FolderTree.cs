@@ -104,7 +104,7 @@ namespace EMLConverterWizard
                 #region catch
                 catch
                 {
-                    DialogResult DR = MessageBox.Show(StringTable.DecodeString(20073), messageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(StringTable.DecodeString(20073), messageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     ResetFormState();
                 }
                 #endregion
@@ -120,7 +120,7 @@ namespace EMLConverterWizard
             #region catch
             catch 
             {
-                DialogResult DR = MessageBox.Show(StringTable.DecodeString(20073), messageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(StringTable.DecodeString(20073), messageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 ResetFormState();
             }
             #endregion

@@ -123,7 +123,7 @@ namespace EMLConverterWizard
                         strErrMsg = StringResources.StringTable.DecodeString(13453);
 
                     viewMsgBox = MessageBoxButtons.OK;
-                    DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
 
                     ResetFormState();
 
@@ -160,7 +160,7 @@ namespace EMLConverterWizard
                     {
                         strErrMsg = StringResources.StringTable.DecodeString(13655);
                         viewMsgBox = MessageBoxButtons.OK;
-                        DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
 
                         ResetFormState();
 
@@ -176,7 +176,7 @@ namespace EMLConverterWizard
             {
                 strErrMsg = StringResources.StringTable.DecodeString(13746);
                 viewMsgBox = MessageBoxButtons.OK;
-                DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
 
                 ResetFormState();
 
@@ -259,7 +259,7 @@ namespace EMLConverterWizard
 
 
                     viewMsgBox = MessageBoxButtons.OK;
-                    DialogResult msgBoxResult =  MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
 
                     ResetFormState();
                     return;
@@ -387,11 +387,11 @@ namespace EMLConverterWizard
 
                         if ((savingOption == 16) || (savingOption == 17))
                         {
-                            DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(14628), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(StringResources.StringTable.DecodeString(14628), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
                         }
                         else if (savingOption == 19)
                         {
-                            DialogResult msgBoxResult = MessageBox.Show(StringResources.StringTable.DecodeString(15068), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(StringResources.StringTable.DecodeString(15068), messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
                         }
                         else if ((savingOption == 20) || (savingOption == 21))
                         {
@@ -413,7 +413,7 @@ namespace EMLConverterWizard
             {
                 strErrMsg = StringResources.StringTable.DecodeString(13746);
                 viewMsgBox = MessageBoxButtons.OK;
-                DialogResult msgBoxResult = MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
+                MessageBox.Show(strErrMsg, messageCaption, viewMsgBox, MessageBoxIcon.Exclamation);
 
                 ResetFormState();
 

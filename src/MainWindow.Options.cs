@@ -149,7 +149,7 @@ namespace EMLConverterWizard
                         subject = subject.Replace('\t', '_');
                         subject = subject.Replace('\n', '_');
                     }
-                    string subjToSearch = filterSubjectTextBox.Text.ToString();
+                    string subjToSearch = filterSubjectTextBox.Text;
                     if (subject.Length > 0 && subjToSearch.Length > 0)
                     {
                         if (subject.ToLower().IndexOf(subjToSearch.ToLower(), 0) != -1)
@@ -181,7 +181,7 @@ namespace EMLConverterWizard
                         sender = sender.Replace('\t', '_');
                         sender = sender.Replace('\n', '_');
                     }
-                    string sendToSearch = fromTextBox.Text.ToString();
+                    string sendToSearch = fromTextBox.Text;
                     if (sender.Length > 0 && sendToSearch.Length > 0)
                     {
                         if (sender.ToLower().IndexOf(sendToSearch.ToLower(), 0) != -1)
@@ -213,7 +213,7 @@ namespace EMLConverterWizard
                         sendee = sendee.Replace('\t', '_');
                         sendee = sendee.Replace('\n', '_');
                     }
-                    string senderToSearch = toTextBox.Text.ToString();
+                    string senderToSearch = toTextBox.Text;
                     if (sendee.Length > 0 && senderToSearch.Length > 0)
                     {
                         if (sendee.ToLower().IndexOf(senderToSearch.ToLower(), 0) != -1)
@@ -276,9 +276,9 @@ namespace EMLConverterWizard
 
             try
             {
-                if (mm.Subject.ToString().Length > 0)
+                if (mm.Subject.Length > 0)
                 {
-                    subject = mm.Subject.ToString();
+                    subject = mm.Subject;
                     subject = subject.Trim();
                     subject = subject.Replace(':', '_');
                     subject = subject.Replace('*', '_');
@@ -461,12 +461,12 @@ namespace EMLConverterWizard
 
                 if (Directory.Exists(pathNameOnly))
                 {
-                    Process Folder = Process.Start(StringTable.DecodeString(16374), pathNameOnly);
+                    Process.Start(StringTable.DecodeString(16374), pathNameOnly);
                 }
             }
             catch (Exception ex)
             {
-                DialogResult result0 = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -504,7 +504,7 @@ namespace EMLConverterWizard
                 catch
                 {
                     String outMessage = String.Concat(String.Concat(StringTable.DecodeString(16419)));
-                    DialogResult resultOut = TopMostMessageBox.Show(outMessage, messageCaption, MessageBoxButtons.OK);
+                    TopMostMessageBox.Show(outMessage, messageCaption, MessageBoxButtons.OK);
                     ResetFormState();
                     return;
                 }
@@ -527,7 +527,7 @@ namespace EMLConverterWizard
                 catch
                 {
                     String outMessage = String.Concat(StringTable.DecodeString(16600));
-                    DialogResult resultOut = TopMostMessageBox.Show(outMessage, messageCaption, MessageBoxButtons.OK);
+                    TopMostMessageBox.Show(outMessage, messageCaption, MessageBoxButtons.OK);
                     ResetFormState();
                     return;
                 }
@@ -580,12 +580,12 @@ namespace EMLConverterWizard
 
                 if (Directory.Exists("" + pathNameOnly))
                 {
-                    Process Folder = Process.Start(StringTable.DecodeString(16374), pathNameOnly);
+                    Process.Start(StringTable.DecodeString(16374), pathNameOnly);
                 }
             }
             catch (Exception ex)
             {
-                DialogResult result0 = MessageBox.Show(ex.Message);
+                MessageBox.Show(ex.Message);
 
                 ResetFormState();
             }

@@ -221,7 +221,7 @@ namespace EMLConverterWizard
 
                         if (includeSubfoldersCheckBox.Checked == true)
                         {
-                            int intPosition = strSourceDirectory.ToString().LastIndexOf('\\');
+                            int intPosition = strSourceDirectory.LastIndexOf('\\');
 
                             if(intPosition != -1)
                             {

@@ -21,12 +21,12 @@ namespace EMLConverterWizard
 			{
 				ImapClient oImapClient = new ImapClient(imapHost,imapPort,imapUserName,imapPassword);
 				oImapClient.Timeout = 400000;
-				string folderName = directoryTextBox.Text.ToString();
+				string folderName = directoryTextBox.Text;
 				try
 				{
 					folderName = folderName + Path.DirectorySeparatorChar + userName;
 					if(savingOption == 20){
-						folderName = directoryTextBox.Text.ToString() ;
+						folderName = directoryTextBox.Text ;
 					}else{
 						if(!oImapClient.ExistFolder(folderName)){
 			                oImapClient.CreateFolder(folderName);
@@ -70,7 +70,7 @@ namespace EMLConverterWizard
 			}
 			catch(Exception ex)
 			{
-				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
                 ResetFormState();
 			}
 		}
@@ -79,7 +79,7 @@ namespace EMLConverterWizard
 		{
 			try
 			{
-				string destFolder = directoryTextBox.Text.ToString() +  Path.DirectorySeparatorChar  + userName;
+				string destFolder = directoryTextBox.Text +  Path.DirectorySeparatorChar  + userName;
 				createdFolderPath = destFolder;
 				createdFolder =	Client.CreateFolder(exchangeMailbox.RootUri, destFolder);
 				ReadFolderStructure(11,null,null,"","","",null);				
@@ -105,12 +105,12 @@ namespace EMLConverterWizard
 				if(isOfficeInstalled)
 				{
 					strMsg = "do you want to view the converted results now?";
-					DialogResult viewResult = TopMostMessageBox.Show(strMsg, messageCaption);
+					TopMostMessageBox.Show(strMsg, messageCaption);
 				}
 			}
 			catch(Exception ex)
 			{
-				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
                 ResetFormState();
 			}
 		}
@@ -154,12 +154,12 @@ namespace EMLConverterWizard
 				}
 				if(Directory.Exists(destFolder))
 				{
-					Process p = Process.Start("explorer", destFolder);
+					Process.Start("explorer", destFolder);
 				}
 			}
 			catch(Exception ex)
 			{
-				DialogResult dr1 = System.Windows.Forms.MessageBox.Show(ex.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
                 ResetFormState();
 			}
 		}
