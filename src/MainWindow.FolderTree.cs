@@ -10,7 +10,7 @@ namespace EMLConverterWizard
 {
     public partial class MainWindow : Form
     {
-        public delegate void Add(System.Windows.Forms.TreeNode treeNodes, string strSource, int iImage, int yImage);
+        public delegate void AddTreeNodeHandler(System.Windows.Forms.TreeNode treeNodes, string strSource, int iImage, int yImage);
 
         public static class TopMostMessageBox
         {
@@ -52,10 +52,10 @@ namespace EMLConverterWizard
                 try
                 {
                     // Fill the first node with the server name
-                    folderTree.Invoke(new Add(AddTreeNode), new object[] { null, Environment.MachineName, 21, 21 });
+                    folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), new object[] { null, Environment.MachineName, 21, 21 });
                     TreeNode trn = lastTreeNode;
                     // Append Root folder to the server node
-                    folderTree.Invoke(new Add(AddTreeNode), trn, @"Root", 0, 0);
+                    folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), trn, @"Root", 0, 0);
                     trn = lastTreeNode;
                     trn.Tag = @"Root";
                     ImapFolderInfoCollection folders = client.ListFolders(StringTable.DecodeString(20054), true);
@@ -196,7 +196,7 @@ namespace EMLConverterWizard
 
                         if (!bIsAlreadyExist)
                         {
-                            folderTree.Invoke(new Add(AddTreeNode), trnParent, strToCompare, iImage, iImage);
+                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), trnParent, strToCompare, iImage, iImage);
                             trn = lastTreeNode;
                             if (bTemp == false)
                             {
